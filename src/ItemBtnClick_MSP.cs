@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Each button records which of items 1 to 4 was picked, then opens the shared purchase dialog.
+/// </summary>
+public class ItemBtnClick_MSP : MonoBehaviour {
+	[SerializeField]
+	private GameObject UseItemBuy;
+	public void Item1Click(){
+		// Set before activating the dialog so it can read the selection when it opens.
+		Player.GetInstance().curselectitemtype = 1;
+		NGUITools.SetActive(UseItemBuy, true);
+		Player.GetInstance().AudioPlay("dianjianniu");
+	}
+	
+	public void Item2Click(){
+		Player.GetInstance().curselectitemtype = 2;
+		NGUITools.SetActive(UseItemBuy, true);
+		Player.GetInstance().AudioPlay("dianjianniu");
+	}
+	
+	public void Item3Click(){
+		Player.GetInstance().curselectitemtype = 3;
+		NGUITools.SetActive(UseItemBuy, true);
+		Player.GetInstance().AudioPlay("dianjianniu");
+	}
+
+	public void Item4Click(){
+		Player.GetInstance().curselectitemtype = 4;
+		NGUITools.SetActive(UseItemBuy, true);
+		Player.GetInstance().AudioPlay("dianjianniu");
+	}
+}
