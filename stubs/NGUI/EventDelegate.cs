@@ -1,0 +1,39 @@
+// Stand-in for NGUI's EventDelegate: a callback kept in a list that the UI kit runs.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    readonly Callback callback;
+    public bool oneShot;
+
+    public EventDelegate(Callback call) { callback = call; }
+
+    public void Execute()
+    {
+        if (callback != null) callback();
+    }
+
+    /// <summary>Runs every delegate of the list; one-shot ones are taken out first.</summary>
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate d in list.ToArray())
+        {
+            if (d.oneShot) list.Remove(d);
+            d.Execute();
+        }
+    }
+
+    public static void Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        list.Add(new EventDelegate(callback));
+    }
+
+    public static void Add(List<EventDelegate> list, Callback callback)
+    {
+        list.Add(new EventDelegate(callback));
+    }
+}

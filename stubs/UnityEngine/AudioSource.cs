@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine.AudioSource: the state of a sound player (clip, loop, volume,
+// playing); no sound is made.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public float volume = 1f;
+        bool playing;
+
+        public bool isPlaying { get { return playing; } }
+        public void Play() { playing = true; }
+        public void Stop() { playing = false; }
+        public void Pause() { playing = false; }
+    }
+}

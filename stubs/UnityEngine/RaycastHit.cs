@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.RaycastHit: what a raycast met.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Collider collider;
+        public Vector3 point;
+        public float distance;
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the program afresh: a new engine state and its own save folder.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        Engine.DataPath = dataPath;
+        UnityEngine.Random.InitState(7);
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+    }
+
+    /// <summary>The persistent player object as the start example makes it, switched on and started.</summary>
+    protected Player StartPlayer()
+    {
+        GameObject sound = null;
+        GameObject go = null;
+        Engine.Build(() => go = StartScene.PlayerObject(out sound));
+        sound.SetActive(true);
+        go.SetActive(true);
+        Engine.Run(1f);
+        return Player.GetInstance();
+    }
+
+    protected static GameObject Find(string path) { return GameObject.Find(path); }
+}
