@@ -1118,7 +1118,7 @@ public class Player:MonoBehaviour
 	/// 4, the suit bonus in item3temp or item4temp is spent before owned stock. That bonus is not
 	/// saved, so only item3num or item4num is written.
 	/// </summary>
-	public bool UseItemUse(int type,int num){
+	public bool UseItemUse(int type,int num=1){
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
 		if(type==1){
