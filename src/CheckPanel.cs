@@ -40,7 +40,7 @@ public class CheckPanel : MonoBehaviour
         // the streak state is updated even when it is hidden.
         if (!player.IsGreenHandTishi || !player.IsBossKillTishi)
         {
-            gameObject.SetActive(false);
+            Hide();
         }
 
     }
@@ -120,7 +120,7 @@ public class CheckPanel : MonoBehaviour
             else
             {
                 // Today's reward is already claimed, so the panel stays closed on startup.
-                NGUITools.SetActive(gameObject, false);
+                Hide();
             }
         }
 

@@ -1,7 +1,8 @@
 /// <summary>
 /// 存档记录: every value Player loads in LoadPlayer and saves back. A new record is the first play:
 /// empty item slots (id -1), no task lists (-1) and no claimed tasks (-1), so LoadPlayer builds
-/// the default items and the task lists; the first character, car and weapon are equipped.
+/// the default items and the task lists; the first character, car and weapon are equipped. Its
+/// last sign-in, task and attempt dates are 1 January of year 1, so the first day is a new day.
 /// </summary>
 public class GameData
 {
@@ -41,9 +42,9 @@ public class GameData
 	public int[] AchievementTasks = Filled(4);
 
 	public int CurDay;
-	public int lastyear;
-	public int lastmonth;
-	public int lastday;
+	public int lastyear = 1;
+	public int lastmonth = 1;
+	public int lastday = 1;
 	public bool CheckAwardGet;
 
 	public int tiaozhanmoshiscore;
@@ -53,15 +54,15 @@ public class GameData
 	public int StoryModelcounttemp;
 	public int ChallengeModelCounttemp;
 	public int UnlimitedModelcounttemp;
-	public int lastyerar_task;
-	public int lastmonth_task;
-	public int lastday_task;
+	public int lastyerar_task = 1;
+	public int lastmonth_task = 1;
+	public int lastday_task = 1;
 
 	public int UnlimitedModelHave;
 	public int ChallengeModelHave;
-	public int lastyerar_taozhan;
-	public int lastmonth_taozhan;
-	public int lastday_taozhan;
+	public int lastyerar_taozhan = 1;
+	public int lastmonth_taozhan = 1;
+	public int lastday_taozhan = 1;
 
 	public bool libao1Buy;
 	public bool libao2buy;

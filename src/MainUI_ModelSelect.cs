@@ -328,6 +328,7 @@ public class MainUI_ModelSelect : MonoBehaviour
     {
         Debug.Log("Hide");
         NGUITools.SetActive(g, false);
+        biaoti.curpanelname = "Panel_Menu";//回到首页
     }
 
 

@@ -201,6 +201,14 @@ public class Player:MonoBehaviour
 		// LoadPlayer runs before TxtDataInit, and the sorts at the end of TxtDataInit read
 		// chaorenid, carid and weaponid. Loading must therefore come first.
 		LoadPlayer();
+		//网络时间: the date server's answer; a new day clears the daily tasks
+		System.DateTime nettime=NetTime.Today();
+		CurYear_Net=nettime.Year;
+		CurMouth_Net=nettime.Month;
+		CurDay_Net=nettime.Day;
+		if((nettime-new System.DateTime(lastyerar_task,lastmonth_task,lastday_task)).Days>=1){
+			GuankatiaozhanCountClear_Day();
+		}
 		// Forces a full garbage collection every 10 seconds, starting 10 seconds after Start.
 		InvokeRepeating("GCCollection",10f,10f);
 		TxtDataInit();
@@ -1911,9 +1919,9 @@ public class Player:MonoBehaviour
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
 		CurDay+=1;
-		lastyear=System.DateTime.Now.Year;
-		lastmonth=System.DateTime.Now.Month;
-		lastday=System.DateTime.Now.Day;
+		lastyear=CurYear_Net;
+		lastmonth=CurMouth_Net;
+		lastday=CurDay_Net;
 		CheckAwardGet=true;
 		gamedatamange.gameData.CurDay=CurDay;
 		gamedatamange.gameData.lastyear=lastyear;
@@ -2049,9 +2057,9 @@ public class Player:MonoBehaviour
 		ChallengeModelCounttemp=0;
 		UnlimitedModelcounttemp=0;
 
-		lastyerar_task=System.DateTime.Now.Year;		 //记录时间 用于判断是否过天  重置一些计数
-		lastmonth_task=System.DateTime.Now.Month;
-		lastday_task=System.DateTime.Now.Day;
+		lastyerar_task=CurYear_Net;		 //记录时间 用于判断是否过天  重置一些计数
+		lastmonth_task=CurMouth_Net;
+		lastday_task=CurDay_Net;
 
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
@@ -2085,9 +2093,9 @@ public class Player:MonoBehaviour
 		gamedatamange.gameData.ChallengeModelHave=3;
 		gamedatamange.gameData.UnlimitedModelHave=10;
 		
-		lastyerar_taozhan=System.DateTime.Now.Year;		
-		lastmonth_taozhan=System.DateTime.Now.Month;
-		lastday_taozhan=System.DateTime.Now.Day;
+		lastyerar_taozhan=CurYear_Net;		
+		lastmonth_taozhan=CurMouth_Net;
+		lastday_taozhan=CurDay_Net;
 		
 
 		gamedatamange.gameData.lastday_taozhan=lastday_taozhan;
