@@ -38,6 +38,9 @@ public class DropItem : MonoBehaviour {
                 case "zuanshi":
                     CenterFPU.Getinstance.zuanshigetUpdate(Num, transform.position);
                     break;
+                case "suipian":
+                    CenterFPU.Getinstance.fragmentnumupdate(Num);
+                    break;
             }
             Player.GetInstance().AudioPlay("chiwupin");
             Destroy(gameObject);

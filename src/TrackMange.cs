@@ -345,6 +345,7 @@ public class TrackMange : MonoBehaviour
                 clone.transform.position = new Vector3(MonsterCareatePoint_X[Random.Range(0, MonsterCareatePoint_X.Length)], Suipiantemp.transform.position.y, player.transform.position.z + 60);
                 CreateSuipiantimeTemp = CreateSuipiantime;
                 clone.SetActive(true);
+                clone.GetComponent<DropItem>().init("suipian", 1);
              }
 
     }
@@ -376,11 +377,11 @@ public class TrackMange : MonoBehaviour
                 if (enemys[i]!=null)
                 {
                     if (enemys[i].tag == "Enemy")
-                        enemys[i].GetComponent<MonsterLife>().BeATK(Player.GetInstance().SkillHurt);
+                        enemys[i].GetComponent<MonsterLife>().BeATK(hurt);
                     else if (enemys[i].tag=="obstacle")
-                        enemys[i].GetComponent<Obstaclelife>().BeAtk(Player.GetInstance().SkillHurt);
+                        enemys[i].GetComponent<Obstaclelife>().BeAtk(hurt);
                     else if (enemys[i].tag == "Boss")
-                        enemys[i].GetComponent<MonsterLife>().BeATK(Player.GetInstance().SkillHurt);
+                        enemys[i].GetComponent<MonsterLife>().BeATK(hurt);
                     else if(enemys[i].tag == "MonsterGreenhand")
                     {
                         enemys[i].GetComponent<GreenHand_Monster>().BeAtk(hurt);
@@ -390,7 +391,7 @@ public class TrackMange : MonoBehaviour
         // curboss is not in enemys, so it is damaged separately, only while active in the scene.
         if (curboss != null && curboss.activeInHierarchy)
         {
-            curboss.GetComponent<MonsterLife>().BeATK(Player.GetInstance().SkillHurt);
+            curboss.GetComponent<MonsterLife>().BeATK(hurt);
             curboss.GetComponent<MonsterLife>().SkillHurt();
         }
             

@@ -1,10 +1,13 @@
-// The race scene (scenes 1-4) made the way scene loading would: "UI Root_Tracks" with the HUD and
-// the popups, "GamMange_Tracks" with CenterFPU, TrackMange, the main camera and the templates the
-// scripts copy (pickups, monsters 1-4, bosses 5-8, obstacles, the skill), and the car tagged
-// Player with every character, car and weapon for CarControl to choose from. Names and paths are
-// the ones the scripts look up. Track pieces, waypoints, curves, the win screen, the settings,
-// the shop and the tutorial panels are not made yet.
+// The race scenes made the way scene loading would: "UI Root_Tracks" with the HUD and the popups
+// (revive, win and lose screens with the cards, settings, the shop and its LiBaoCenter),
+// "GamMange_Tracks" with CenterFPU, TrackMange, the main camera and the templates the scripts copy
+// (pickups, fragments, monsters 1-4, bosses 5-8, obstacles, the skill), and the car tagged Player
+// with every character, car and weapon for CarControl to choose from. Scenes 1-4 lay straight
+// pieces and a curve with its lane paths, and scenes 2-4 hold their stage hint; GreenhandScene
+// holds the tutorial's panel, its trigger zones and its monsters instead of the pieces. Names and
+// paths are the ones the scripts look up.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class RaceScene
@@ -17,17 +20,114 @@ public class RaceScene
     public GameObject Resurgence, Combo, HurtLabel;
     public UISlider HP;
     public UILabel Gold, Zuanshi;
+    public Winui Win;
+    public GreenHandPanel_Track Hint;
+    public GreenHandPanel Guide;
+    public GameObject Curve, Monster1;
+    public List<GameObject> Wave = new List<GameObject>();
     Transform templates;
+    /// <summary>The length of every track piece.</summary>
+    public const float L = 60f;
 
-    /// <summary>Makes the scene; call it inside Engine.Build, after the player object is up.</summary>
-    public static RaceScene Build()
+    /// <summary>Makes scene "1".."4" or "GreenhandScene"; call it inside Engine.Build, after the
+    /// player object is up.</summary>
+    public static RaceScene Build(string scene = "1")
     {
         RaceScene r = new RaceScene();
         r.MakeUI();
         r.MakeManage();
         r.MakeCar();
+        if (scene == "GreenhandScene") r.MakeTutorial();
+        else r.MakeTrack();
+        if (scene == "2" || scene == "3" || scene == "4") r.MakeHint(int.Parse(scene));
         return r;
     }
+
+    /// <summary>What the mode select does before it loads a race (ModelSelectPanel1.StartGame): the
+    /// mode, the stage, items 1 and 2 spent if owned, the set bonus, an endless or challenge attempt
+    /// and the scene's name; then the scene is loaded and run past its first frames. Endless and
+    /// challenge take the scene given.</summary>
+    public static RaceScene Start(Player p, string model, int track, string scene = "1")
+    {
+        p.SuitCancel();
+        p.AttributeUpdate();
+        p.GameModel = model;
+        p.UseItemUse(1, 1);
+        p.UseItemUse(2, 1);
+        if (model == "StoryModel")
+        {
+            p.curtrackid = track;
+            scene = p.storymodeldatas[track].sceneid.ToString();
+        }
+        p.SuitAddition();
+        if (model != "StoryModel") p.taozhancountuse(model == "UnlimitedModel" ? 2 : 1);
+        p.CurSceneName = scene;
+        RaceScene r = null;
+        Engine.Build(() => r = Build(track == 1 && model == "StoryModel" && !p.IsGreenHandTishi ? "GreenhandScene" : scene));
+        Engine.Step(2);
+        return r;
+    }
+
+    /// <summary>Runs frames until the condition holds; false if it did not within the seconds.</summary>
+    public static bool RunUntil(System.Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds / Engine.FrameTime; i++)
+        {
+            if (done()) return true;
+            Engine.Step(1);
+        }
+        return done();
+    }
+
+    /// <summary>Runs frames as a player who keeps out of the way: when an obstacle or an enemy is
+    /// close ahead in the car's lane, a swipe takes the car to a free lane beside it.</summary>
+    public bool Dodge(System.Func<bool> done, float seconds)
+    {
+        Transform car = Car.transform;
+        System.Func<float, bool> busy = x => Track.obscales.Concat(Track.enemys).Any(g => g && Mathf.Abs(g.transform.position.x - x) < 2
+            && g.transform.position.z > car.position.z + 3 && g.transform.position.z < car.position.z + 40);
+        return RunUntil(() =>
+        {
+            float x = car.position.x;
+            if (Mathf.Abs(x - (float)System.Math.Round(x / 3.2f) * 3.2f) < 0.2f && busy(x))
+            {
+                if (x < 6 && !busy(x + 3.2f)) Swipe(100);
+                else if (x > -6 && !busy(x - 3.2f)) Swipe(-100);
+            }
+            return done();
+        }, seconds);
+    }
+
+    /// <summary>A swipe on the screen from x to x + dx: press, move, release.</summary>
+    public static void Swipe(float dx)
+    {
+        Engine.Mouse(new Vector3(640, 100, 0), true);
+        Engine.Step(1);
+        Engine.Mouse(new Vector3(640 + dx, 100, 0), true);
+        Engine.Step(1);
+        Engine.Mouse(new Vector3(640 + dx, 100, 0), false);
+        Engine.Step(1);
+    }
+
+    /// <summary>A tap on the screen where the main camera sees the object.</summary>
+    public static void TapAt(GameObject g)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(g.transform.position);
+        Engine.Mouse(new Vector3(p.x, p.y, 0), true);
+        Engine.Step(1);
+        Engine.Mouse(new Vector3(p.x, p.y, 0), false);
+        Engine.Step(1);
+    }
+
+    /// <summary>The final skill's clip comes to its end (its animator leaves the skill state).</summary>
+    public static void EndSkillClip()
+    {
+        GameObject.Find("skill(Clone)").GetComponent<Animator>().Play("end");
+    }
+
+    public GameObject Popup(string path) { return UI("Panel_popup/" + path); }
+    public GameObject UI(string path) { return UIRoot.transform.Find(path).gameObject; }
+    public UILabel Label(string path) { return UI(path).GetComponent<UILabel>(); }
 
     static GameObject Make(string name, Transform parent, bool active = true) { return StartScene.Make(name, parent, active); }
     static T Add<T>(string name, Transform parent, bool active = true) where T : Component { return Make(name, parent, active).AddComponent<T>(); }
@@ -114,12 +214,95 @@ public class RaceScene
         fill.SetOnFinished(MainUI.ResurgenceCloseBtnClick);
         Add<UILabel>("Label", Button("Btn_Resurgence", cd.transform, MainUI.ResurgenceBtnClick).transform);
         Engine.Set(MainUI, "ResurgenceUI", Resurgence);
-        MainUI.winui = Make("winui", popup, false);
-        Transform stars = Make("Xingxing", Make("BG", MainUI.winui.transform).transform).transform;
-        for (int i = 1; i <= 3; i++) Make("xingxing" + i, stars, false);
+        MakeWinui(popup);
         MainUI.loseui = Make("loseui", popup, false);
+        EndButtons(MainUI.loseui.transform);
         MainUI.UseItemBuyPanel = Make("UseItemBuyPanel", popup, false);
         MainUI.loadingpanel = Add<LoadingPanel>("LoadingPanel", popup, false);
+        Button("Btn_Pause", main, MainUI.GameStop);
+
+        // The settings, paused while open.
+        GameObject setting = Make("Setting", popup, false);
+        Setting_UI set = MainUI.setting = setting.AddComponent<Setting_UI>();
+        set.ts = Tween<TweenScale>(setting, 0.3f);
+        set.ts.from = Vector3.zero;
+        Engine.Set(set, "Btn_audioclose", Button("Btn_audioclose", setting.transform, set.AudioClose));
+        Engine.Set(set, "btn_audioopne", Button("Btn_audioopen", setting.transform, set.AudioOpen));
+        Button("Btn_Close", setting.transform, set.SettingClose);
+        Button("Btn_MainUI", setting.transform, set.exit_mainui);
+
+        // The shop the revive screen and the cards open when gems run short, through the race's
+        // LiBaoCenter (which refreshes this HUD).
+        GameObject shop = Make("ShopPanel", popup, false);
+        ShopPanel sp = shop.AddComponent<ShopPanel>();
+        sp.TS = Tween<TweenScale>(shop, 0.3f);
+        sp.item1 = Make("item1", shop.transform, false);
+        sp.item2 = Make("item2", shop.transform, false);
+        sp.item3 = Make("item3", shop.transform, false);
+        sp.zuanshi = Add<UIButton>("Btn_zuanshi", shop.transform);
+        sp.canbaoge = Add<UIButton>("Btn_canbaoge", shop.transform);
+        sp.xianshibuy = Add<UIButton>("Btn_xianshi", shop.transform);
+        foreach (UIButton b in new[] { sp.zuanshi, sp.canbaoge, sp.xianshibuy }) b.normalSprite = "tab1";
+        Button("Btn_Close", shop.transform, sp.Close);
+        LiBaoCenter center = Add<LiBaoCenter>("LiBaoCenter", root);
+        center.mainui = MainUI;
+        center.shoppanel = sp;
+    }
+
+    /// <summary>The win screen: the stars, four cards (each a back that turns and its prize face)
+    /// and the end buttons.</summary>
+    void MakeWinui(Transform popup)
+    {
+        MainUI.winui = Make("winui", popup, false);
+        Win = MainUI.winui.AddComponent<Winui>();
+        Transform bg = Make("BG", MainUI.winui.transform).transform;
+        Tween<TweenScale>(bg.gameObject, 0.3f).from = Vector3.zero;
+        Transform stars = Make("Xingxing", bg).transform;
+        for (int i = 1; i <= 3; i++) Make("xingxing" + i, stars, false);
+        EventDelegate.Callback[] clicks = { Win.CardClick1, Win.CardClick2, Win.CardClick3, Win.CardClick4 };
+        List<GameObject> cards = new List<GameObject>();
+        for (int i = 0; i < 4; i++)
+        {
+            Transform slot = Make("card" + (i + 1), bg).transform;
+            GameObject card = Button("card", slot, clicks[i]);
+            Box(card, new Vector3(100, 150, 1), false);
+            Tween<TweenRotation>(card, 0.3f).to = new Vector3(0, 90, 0);
+            Make("Free", card.transform);
+            Add<UILabel>("Label", Make("show", card.transform).transform);
+            GameObject award = Make("Award", slot);
+            Tween<TweenRotation>(award, 0.3f).from = new Vector3(0, 90, 0);
+            Add<UISprite>("Award", award.transform);
+            Add<UILabel>("numLabel", award.transform);
+            Add<UISprite>("nameico", award.transform);
+            cards.Add(card);
+        }
+        Win.cards = cards.ToArray();
+        EndButtons(bg);
+    }
+
+    /// <summary>Replay and back to the menu; the back button hands itself to the handler, as its
+    /// click's parameter is set in the scene.</summary>
+    void EndButtons(Transform parent)
+    {
+        Button("Btn_Recover", parent, MainUI.Recover);
+        UIButton back = Add<UIButton>("Btn_Continue", parent);
+        back.onClick.Add(new EventDelegate(() => MainUI.BtnContinueClick(back.gameObject)));
+    }
+
+    /// <summary>The stage hint of scenes 2 (fragments), 3 (kills) and 4 (boss).</summary>
+    void MakeHint(int scene)
+    {
+        GameObject panel = Make("GreenHandPanel_Track", UIRoot.transform.Find("Panel_popup"));
+        Hint = panel.AddComponent<GreenHandPanel_Track>();
+        Hint.greentype = (GreenHandPanel_Track.GreenPaneltype)(scene - 2);
+        Hint.ShowTip = Make("ShowTip", panel.transform, false);
+        Button("Btn_Close", Hint.ShowTip.transform, Hint.CloseClick);
+        Hint.Showtip1 = Make("Showtip1", panel.transform, false);
+        Button("Btn_Close", Hint.Showtip1.transform, Hint.CloseClick);
+        Hint.showtip3 = Make("showtip3", panel.transform, false);
+        Button("Btn_Resure", Hint.showtip3.transform, Hint.ResureClick1);
+        Hint.Suipian = Make("Suipian", panel.transform, false);
+        Engine.Set(Center, "GreenhandPanel", Hint);
     }
 
     /// <summary>A skill button: the button, its cooldown fill, its buy button and its count.</summary>
@@ -169,7 +352,11 @@ public class RaceScene
         for (int id = 5; id <= 8; id++) Track.boss.Add(Boss(id));
         Engine.Set(Track, "MonsterCareatePoint_X", new List<float> { -6.4f, -3.2f, 0f, 3.2f, 6.4f });
         Track.zhangais = new[] { Obstacle("zhangai1", 0), Obstacle("zhangai2", 30) };
-        Engine.Set(Track, "Suipiantemp", Make("suipian", templates, false));
+        Engine.Set(Track, "Suipiantemp", Pickup("suipian"));
+        ThingFllow sky = At(Make("sky", Manage.transform), new Vector3(0, 30, 200)).AddComponent<ThingFllow>();
+        Engine.Set(sky, "tag", "Player");
+        Engine.Set(sky, "Dis_Y", 30f);
+        Engine.Set(sky, "Dis_Z", 200f);
         GameObject end = Make("end", Manage.transform, false);
         Box(end, new Vector3(20, 5, 1), true);
         end.AddComponent<TrackEnd>();
@@ -182,6 +369,8 @@ public class RaceScene
         anim._targetTrans = Make("chaoren", skill.transform).transform;
         anim._camTrans = Make("Camera", skill.transform).transform;
         anim._camTrans.gameObject.AddComponent<Camera>();
+        // The skill's controller starts in its clip; the clip is art, so the test ends it.
+        anim.anim.Play("skill");
         UIRoot.transform.Find("Panel_popup/Skill").GetComponent<SkillRelease>().skillprefab = skill;
     }
 
@@ -289,7 +478,7 @@ public class RaceScene
         for (int id = 11; id <= 15; id++)
         {
             GameObject mesh = Make(id.ToString(), Car.transform);
-            Make("Quad", mesh.transform);
+            Engine.Set(Make("Quad", mesh.transform).AddComponent<RoationLock>(), "Lock_Y", true);
             equips.Add(mesh);
         }
         for (int id = 21; id <= 25; id++)
@@ -309,6 +498,163 @@ public class RaceScene
         control._speedEffect = Make("speedeffect", Car.transform, false);
         Make("wudi_hudun", Car.transform, false);
         Center.smoothFollow.target = Car.transform;
+    }
+
+    /// <summary>Three straight pieces laid from z 0 (the first without coins), one straight piece
+    /// and one curve in TrackMange's pools.</summary>
+    void MakeTrack()
+    {
+        Transform track = Make("Tracks", null).transform;
+        for (int i = 0; i < 3; i++) Piece("saidao" + i, track, i * L, false, true, i == 0);
+        GameObject line = Piece("saidao3", track, 0, false, false, false);
+        Curve = Piece("wandao", track, 0, true, false, false);
+        Engine.Set(Track, "CurSaidaoLength", 3 * L);
+        Engine.Set(Track, "saidao_Lines", new List<Transform> { line.transform });
+        Engine.Set(Track, "saidao_lineLength", new List<float> { L });
+        Engine.Set(Track, "saidao_Curves", new List<Transform> { Curve.transform });
+        Engine.Set(Track, "saidao_CurveLength", new List<float> { L });
+    }
+
+    /// <summary>A piece: five lanes of two coin places each (ObstacleCreate), the finish's place,
+    /// the trigger at its far end that hands it back (TrackRepalce); a curve also has its entry and
+    /// exit triggers and a path of three waypoints per lane that bends 2.5 to the right.</summary>
+    GameObject Piece(string name, Transform parent, float z, bool curve, bool active, bool first)
+    {
+        GameObject g = At(Make(name, parent, active), new Vector3(0, 0, z));
+        List<Transform> lanes = new List<Transform>();
+        for (int lane = -2; lane <= 2; lane++)
+        {
+            Transform t = Make("line" + (lane + 3), g.transform).transform;
+            At(Make("1", t), new Vector3(lane * 3.2f, 0, 15));
+            At(Make("2", t), new Vector3(lane * 3.2f, 0, 40));
+            lanes.Add(t);
+        }
+        ObstacleCreate create = g.AddComponent<ObstacleCreate>();
+        Engine.Set(create, "obstaclseparents", lanes);
+        Engine.Set(create, "Maxnum", 2);
+        Engine.Set(create, "lanspace", 2);
+        Engine.Set(create, "Isfirst", first);
+        Engine.Set(create, "Endpoint", At(Make("Endpoint", g.transform), new Vector3(0, 0, L / 2)).transform);
+        GameObject end = At(Make("replace", g.transform), new Vector3(0, 0, L));
+        Box(end, new Vector3(20, 5, 0.5f), true);
+        TrackRepalce replace = end.AddComponent<TrackRepalce>();
+        replace.track = g.transform;
+        replace.length = L;
+        replace.tracktype = curve ? TrackRepalce.Tracktype.Curve : TrackRepalce.Tracktype.Line;
+        if (!curve) return g;
+        foreach (bool enter in new[] { true, false })
+        {
+            GameObject swerve = At(Make(enter ? "enter" : "exit", g.transform), new Vector3(0, 0, enter ? 2 : L - 6));
+            Box(swerve, new Vector3(20, 5, 1), true);
+            SwerveMange m = swerve.AddComponent<SwerveMange>();
+            m.IsEnter = enter;
+            m.type = SwerveMange.Type_Swerve.Player;
+        }
+        WaypointMange paths = Make("waypoints", g.transform).AddComponent<WaypointMange>();
+        List<Transform> parents = new List<Transform>();
+        for (int k = 1; k <= 5; k++)
+        {
+            Transform path = Make("path" + k, paths.transform).transform;
+            float x = (k - 3) * 3.2f;
+            Vector3[] points = { new Vector3(x, 0, 12), new Vector3(x + 2.5f, 0, 30), new Vector3(x, 0, 48) };
+            for (int i = 0; i < 3; i++)
+            {
+                GameObject w = At(Make("A" + (i + 1), path), points[i]);
+                w.tag = "waypoint";
+                Box(w, new Vector3(1, 3, 1), true);
+                w.AddComponent<WayPoint>();
+            }
+            parents.Add(path);
+        }
+        paths.pathparents = parents.ToArray();
+        return g;
+    }
+
+    /// <summary>GreenhandScene: no monsters or obstacles from TrackMange; the car is steered by the
+    /// guide (no touch, no distance); the guide's panel with its five hands; the door; the trigger
+    /// zones of the steps along the road (the shield step's zone rides ahead of the car and meets
+    /// the wave's shots); the first monster and the wave of five.</summary>
+    void MakeTutorial()
+    {
+        Track.ismonstercreate = true;
+        Track.CanCreateZhangai = false;
+        CarControl control = Car.GetComponent<CarControl>();
+        control.IsgreenHand = true;
+        control.f1 = 0f;
+        GameObject panel = Make("GreenHandPanel", UIRoot.transform.Find("Panel_popup"));
+        Guide = panel.AddComponent<GreenHandPanel>();
+        Guide.mainui = MainUI;
+        Guide.player = Car;
+        Guide.p1 = new Vector3(-3.2f, 0, 0);
+        Guide.p2 = Vector3.zero;
+        Guide.hand1 = Make("hand1", panel.transform, false);
+        Guide.hand2 = Make("hand2", panel.transform, false);
+        foreach (GameObject hand in new[] { Guide.hand1, Guide.hand2 })
+        {
+            GreenHandTouch arrow = Add<GreenHandTouch>("arrow", hand.transform);
+            arrow.sprite = arrow.gameObject.AddComponent<UISprite>();
+            arrow.WaitTime = 0.5f;
+            arrow.IgnoreTimeScale = true;
+        }
+        Guide.hand3 = Button("hand3", panel.transform, Guide.Hand3, false);
+        Guide.hand4 = Button("hand4", panel.transform, Guide.Hand4, false);
+        Guide.hand5 = Button("hand5", panel.transform, Guide.Hand5, false);
+
+        Transform road = Make("greenhand", null).transform;
+        GameObject door = At(Make("men", road), new Vector3(0, 0, 20));
+        Box(door, new Vector3(20, 5, 1), true);
+        menjiguang men = door.AddComponent<menjiguang>();
+        men.TP_men = Tween<TweenPosition>(Make("door", door.transform), 0.5f);
+        men.TP_men.to = new Vector3(0, 10, 0);
+        men.TS_men = Tween<TweenScale>(Make("light", door.transform), 0.5f);
+        men.TS_men.from = Vector3.zero;
+        Zone("LeftMove", road, 40, GreendColiider.Collidetype.LeftMove);
+        Zone("RightMove", road, 80, GreendColiider.Collidetype.RightMove);
+        Zone("NormalAtk", road, 120, GreendColiider.Collidetype.NormalAtk);
+        Zone("monstercreate", road, 200, GreendColiider.Collidetype.monstercreate);
+        Zone("Skill2", road, 300, GreendColiider.Collidetype.Skill2);
+        Zone("End", road, 380, GreendColiider.Collidetype.End);
+        Zone("Skill1", Car.transform, 12, GreendColiider.Collidetype.Skill1, 1);
+        Guide.monster1 = Monster1 = TutorMonster("monster1", road, 0, 160);
+        for (int lane = 0; lane < 5; lane++) Wave.Add(TutorMonster("monster" + (lane + 2), road, new[] { 0, -2, -1, 1, 2 }[lane] * 3.2f, 260));
+        Guide.monster2 = Wave[0];
+        Guide.monster3 = Wave[1];
+        Guide.monster4 = Wave[2];
+        Guide.monster5 = Wave[3];
+        Guide.monster6 = Wave[4];
+    }
+
+    void Zone(string name, Transform parent, float z, GreendColiider.Collidetype type, float width = 20)
+    {
+        GameObject g = At(Make(name, parent), new Vector3(0, 0, z));
+        Box(g, new Vector3(width, 5, 1), true);
+        GreendColiider zone = g.AddComponent<GreendColiider>();
+        zone.greenhandpanel = Guide;
+        zone.collidertype = type;
+    }
+
+    /// <summary>A tutorial monster, hidden until its step: 30 HP, running at 15, with the shot it
+    /// leaves on the road (tagged effect).</summary>
+    static GameObject TutorMonster(string name, Transform parent, float x, float z)
+    {
+        GameObject g = At(Make(name, parent, false), new Vector3(x, 0, z));
+        g.tag = "MonsterGreenhand";
+        g.layer = 8;
+        Box(g, new Vector3(2, 2, 2), true);
+        GreenHand_Monster m = g.AddComponent<GreenHand_Monster>();
+        m.rigidbody = g.AddComponent<Rigidbody>();
+        m.anim = g.AddComponent<Animator>();
+        m.curhp = m.maxhp = 30;
+        m.speed = 15;
+        m.moveforward = Vector3.forward;
+        m.Playerpoint = At(Make("Playerpoint", g.transform), new Vector3(0, 0, -4)).transform;
+        m.head = At(Make("head", g.transform), new Vector3(0, 2, 0)).transform;
+        m.Hud = Make("Hud", g.transform, false);
+        m.HudSprite = Make("hud", m.Hud.transform);
+        m.tkpoint = At(Make("tkpoint", g.transform), new Vector3(0, 0, -6)).transform;
+        m.atkeffect = Shot<EffectATK>("atkeffect", g.transform);
+        m.atkeffect.tag = "effect";
+        return g;
     }
 
     /// <summary>A monster put in the race as TrackMange.CreateMonster does, in lane slot x (0-4),
