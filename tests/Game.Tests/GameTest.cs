@@ -37,5 +37,15 @@ public abstract class GameTest : IDisposable
         return Player.GetInstance();
     }
 
+    /// <summary>The program started again on another day, as the date server answers it, back in the menu.</summary>
+    protected Player Restart(int days)
+    {
+        Engine.Reset();
+        NetTime.day = DateTime.Now.Date.AddDays(days);
+        Player player = StartPlayer();
+        MenuScene.Load();
+        return player;
+    }
+
     protected static GameObject Find(string path) { return GameObject.Find(path); }
 }

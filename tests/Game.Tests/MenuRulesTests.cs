@@ -13,15 +13,6 @@ public class MenuRulesTests : GameTest
         return player;
     }
 
-    Player Restart(int days)
-    {
-        Engine.Reset();
-        NetTime.day = DateTime.Now.Date.AddDays(days);
-        Player player = StartPlayer();
-        Load();
-        return player;
-    }
-
     [Fact]
     public void SwitchingHidesTheMenuRunsTheWarehouseCallbacksOnceWhenDoneAndShowsTheMenuAgainOnTheWayBack()
     {

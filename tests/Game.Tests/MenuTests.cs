@@ -7,16 +7,6 @@ using static MenuScene;
 /// <summary>JOBS 5-15: each main menu job from the button a player presses to what it changes.</summary>
 public class MenuTests : GameTest
 {
-    /// <summary>The program started again on another day, as the date server answers it, back in the menu.</summary>
-    Player Restart(int days)
-    {
-        Engine.Reset();
-        NetTime.day = DateTime.Now.Date.AddDays(days);
-        Player player = StartPlayer();
-        Load();
-        return player;
-    }
-
     static GameData Saved()
     {
         GameDataMange record = Player.GetInstance().GetComponent<GameDataMange>();
