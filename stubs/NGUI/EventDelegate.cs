@@ -6,7 +6,6 @@ public class EventDelegate
     public delegate void Callback();
 
     readonly Callback callback;
-    public bool oneShot;
 
     public EventDelegate(Callback call) { callback = call; }
 
@@ -15,13 +14,12 @@ public class EventDelegate
         if (callback != null) callback();
     }
 
-    /// <summary>Runs every delegate of the list; one-shot ones are taken out first.</summary>
+    /// <summary>Runs every delegate of the list.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
         foreach (EventDelegate d in list.ToArray())
         {
-            if (d.oneShot) list.Remove(d);
             d.Execute();
         }
     }

@@ -11,8 +11,6 @@ public abstract class UITweener : MonoBehaviour
     float factor;
     bool forward = true;
 
-    public float tweenFactor { get { return factor; } }
-
     void Update()
     {
         float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
@@ -30,8 +28,6 @@ public abstract class UITweener : MonoBehaviour
         forward = playForward;
         enabled = true;
     }
-    public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     public void ResetToBeginning()
     {

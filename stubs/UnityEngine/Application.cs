@@ -5,9 +5,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get { return Engine.DataPath; } }
-        public static string loadedLevelName { get { return Engine.LoadedScene; } }
 
         public static void LoadLevel(string name) { Engine.RequestScene(name); }
-        public static void Quit() { Engine.Exit(); }
     }
 }

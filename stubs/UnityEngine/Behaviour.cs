@@ -17,6 +17,5 @@ namespace UnityEngine
                 if (mb != null) Engine.EnabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && owner != null && owner.activeInHierarchy; } }
     }
 }

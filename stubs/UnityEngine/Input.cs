@@ -9,7 +9,6 @@ namespace UnityEngine
         internal static Vector3 position;
 
         public static Vector3 mousePosition { get { return position; } }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
     }

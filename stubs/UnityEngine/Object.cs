@@ -27,7 +27,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return (object)o != null && !o.destroyed; }
         public override bool Equals(object other) { return other is Object ? this == (Object)other : (other == null && destroyed); }
         public override int GetHashCode() { return id; }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name; }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }

@@ -92,8 +92,6 @@ namespace UnityEngine
                 return t;
             }
         }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         /// <summary>Finds a child by name, or a descendant by a path such as "a/b/c"; inactive ones too.</summary>
         public Transform Find(string path)
