@@ -216,6 +216,7 @@ public class MainUI_CanKuBtnClick : MonoBehaviour {
     /// </summary>
     public void menubuttoninit(int point,string curtype,params bool[] args)
     {//init过程不考虑顶放
+        curclickpoint = point;
         point--;
         this.curtype = curtype;
         Player player = Player.GetInstance();

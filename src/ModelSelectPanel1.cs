@@ -408,7 +408,7 @@ public class ModelSelectPanel1 : MonoBehaviour {
 	public void StartGame()
 	{
 		// Only the first press does anything, including the click sound; later presses are ignored
-		// so a scene is never loaded twice.
+		// so a scene is never loaded twice. A locked stage refuses the press and gives it back.
 		startgamecount++;
 		if(startgamecount == 1)
 		{
@@ -441,6 +441,10 @@ public class ModelSelectPanel1 : MonoBehaviour {
                         loadingpanel.Startloading(player.storymodeldatas[player.curtrackid].sceneid.ToString());
 
                     }
+                }
+                else
+                {
+                    startgamecount = 0;
                 }
             }
             else if (player.GameModel == "UnlimitedModel")

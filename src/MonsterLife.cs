@@ -63,13 +63,13 @@ public class MonsterLife : MonoBehaviour {
         this.curhp -= dmage;
         CenterFPU.Getinstance.hurtoutUpdate(temp);
         
-        if (monstertype == MonsterLife.MonsterType.Boss)
-        {
-            CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
-        }
         if (curhp < 0)
         {
             curhp = 0;
+        }
+        if (monstertype == MonsterLife.MonsterType.Boss)
+        {
+            CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
         }
         // The health bar width is the remaining fraction of max HP, with health clamped to zero.
         Hudsprite.transform.localScale = new Vector3((float)curhp/(float)maxhp, 1f, 1f);

@@ -391,8 +391,8 @@ public class TrackMange : MonoBehaviour
         // curboss is not in enemys, so it is damaged separately, only while active in the scene.
         if (curboss != null && curboss.activeInHierarchy)
         {
-            curboss.GetComponent<MonsterLife>().BeATK(hurt);
             curboss.GetComponent<MonsterLife>().SkillHurt();
+            curboss.GetComponent<MonsterLife>().BeATK(hurt);
         }
             
 

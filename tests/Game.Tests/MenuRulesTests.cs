@@ -191,7 +191,7 @@ public class MenuRulesTests : GameTest
     }
 
     [Fact]
-    public void StagePagesMoveOneAtATimeWithinTheirBoundsAndALockedStageDoesNotStart()
+    public void StagePagesMoveOneAtATimeWithinTheirBoundsAndALockedStageDoesNotStartNorTakeThePress()
     {
         Player player = StartPlayer();
         player.UseItemAdd(1, 1);
@@ -221,6 +221,13 @@ public class MenuRulesTests : GameTest
         Engine.Step();
         Assert.Empty(Engine.RequestedScenes);
         Assert.Equal(1, player.item1num);
+
+        // The refused press is given back: Start on the open first stage loads it.
+        for (int i = 0; i < 4; i++) Tap("Panel_ModelSelect/Btn_Forward");
+        Tap("Panel_ModelSelect/StoryGuanka/Guankas/guanka1");
+        Tap("Panel_ModelSelect/Btn_Start");
+        Engine.Step();
+        Assert.Equal(new[] { "GreenhandScene" }, Engine.RequestedScenes);
         Assert.Empty(Engine.Errors);
     }
 

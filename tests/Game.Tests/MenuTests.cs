@@ -193,7 +193,13 @@ public class MenuTests : GameTest
         Assert.True(Shown("ShopPanel/item1") && !Shown("ShopPanel/item2"));
         Assert.False(player.EquipLockState(4));
 
+        // The next tab highlights its first slot, and the buttons act on that one.
         Tap("Panel_canku/Btn_car");
+        Assert.True(Shown("Panel_canku/ItemList/item1/mask"));
+        Assert.Equal("100", Text("Panel_canku/Btn_up/Label"));
+        Tap("Panel_canku/Btn_up");
+        Assert.Equal(200, player.gold);
+        Assert.Equal(1, player.Playeritems_car[0].level);
         Tap("Panel_canku/Btn_chaoren");
         Assert.Equal(new[] { 2, 1 }, player.Playeritems_chaoren.Take(2).Select(i => i.id));
         Assert.True(player.Playeritems_chaoren.Skip(2).All(i => !i.unlock));

@@ -232,6 +232,34 @@ public class RaceRulesTests : GameTest
         RaceScene.EndSkillClip();
         Engine.Run(0.1f);
         Assert.True(boss);
+
+        // Two shots landing in the frame that kills the boss leave its goal's tip at 0%.
+        GameObject carshot = race.Car.GetComponentsInChildren<EffectATK>(true)[0].gameObject;
+        for (int i = 0; i < 2; i++) Fire<EffectATK>(carshot, boss.transform.position - new Vector3(0, 0, 5)).Init("Enemy", Vector3.forward, 60f, life.getHud(), 1f);
+        Assert.True(RaceScene.RunUntil(() => !boss, 1));
+        Assert.Equal(0f, race.Record.BossHud);
+        Assert.Equal("0%", race.Label("Panel_main/takstip/boss").text);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void TheFinalSkillCanKillTheBoss()
+    {
+        player = StartPlayer();
+        player.IsBossKillTishi = true;
+        player.UseItemAdd(4, 1);
+        race = RaceScene.Start(player, "StoryModel", 8);
+        GameObject boss = null;
+        Assert.True(race.Dodge(() => (boss = Engine.Get<GameObject>(race.Track, "curboss")) && boss.GetComponent<BossAI>().StartAtk, 40));
+        // A shot leaves the boss less health than the skill's damage; the skill's hit kills it.
+        GameObject carshot = race.Car.GetComponentsInChildren<EffectATK>(true)[0].gameObject;
+        Fire<EffectATK>(carshot, boss.transform.position - new Vector3(0, 0, 5)).Init("Enemy", Vector3.forward, 60f, boss.GetComponent<MonsterLife>().getHud() - 40, 1f);
+        Assert.True(RaceScene.RunUntil(() => boss.GetComponent<MonsterLife>().getHud() == 40, 1));
+
+        Engine.Tap(race.MainUI.FinalSkillBtn);
+        Engine.Run(1.9f);
+        Assert.False(boss);
+        Assert.True(race.Record._bosskill);
         Assert.Empty(Engine.Errors);
     }
 

@@ -133,13 +133,13 @@ public class RaceTests : GameTest
         // The countdown, the score goal and the items before play starts.
         Engine.Run(0.2f);
         Assert.Equal("120", time.text);
-        Assert.Equal("0/3000", tip.text);
+        Assert.Equal("0/10000", tip.text);
         Assert.False(r.MainUI.Score.activeSelf);
         Assert.Equal("01", defense.transform.Find("Label").GetComponent<UILabel>().text);
         Assert.False(defense.transform.Find("Btn_buy").gameObject.activeSelf);
         Engine.Run(7f);
         Assert.Equal("117", time.text);
-        Assert.Equal(p.scoreGet(r.Record._hurtout, r.Record._traveldistance) + "/3000", tip.text);
+        Assert.Equal(p.scoreGet(r.Record._hurtout, r.Record._traveldistance) + "/10000", tip.text);
 
         // Health falls with the hits.
         Assert.True(RaceScene.RunUntil(() => r.Record.PlayerHp < 1, 10));
@@ -199,10 +199,12 @@ public class RaceTests : GameTest
         p.IsGreenHandTishi = true;
         RaceScene r = RaceScene.Start(p, "StoryModel", 5);
 
-        // The score goal reached, the finish is laid ahead; crossing it turns the camera round the
-        // car and then the win screen shows the three stars.
-        Assert.True(r.Dodge(() => r.MainUI.SucessTip.activeSelf, 40));
-        Assert.True(p.scoreGet(r.Record._hurtout, r.Record._traveldistance) >= 3000);
+        // Curves come until 5000 before the score goal; the goal reached, the finish is laid ahead;
+        // crossing it turns the camera round the car and then the win screen shows the three stars.
+        bool curved = false;
+        Assert.True(r.Dodge(() => (curved |= r.Curve.activeSelf) && false || r.MainUI.SucessTip.activeSelf, 100));
+        Assert.True(curved);
+        Assert.True(p.scoreGet(r.Record._hurtout, r.Record._traveldistance) >= 10000);
         Assert.True(RaceScene.RunUntil(() => r.MainUI.winui.activeSelf, 15));
         for (int i = 1; i <= 3; i++) Assert.True(r.MainUI.winui.transform.Find("BG/Xingxing/xingxing" + i).gameObject.activeSelf);
         GameDataMange saved = p.GetComponent<GameDataMange>();
