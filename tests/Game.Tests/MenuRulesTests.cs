@@ -171,16 +171,22 @@ public class MenuRulesTests : GameTest
         Assert.Equal(player.CurSceneName, Engine.RequestedScenes[1]);
 
         for (int i = 0; i < 11; i++) player.taozhancountuse(i < 2 ? 1 : 2);
+        player.zuanshiAdd(10);
         Load();
         Tap("Panel_Menu/Btn_Start");
         Assert.Equal("0", Text("ModelSelect/Challenge/Count/curnum"));
         Assert.Equal("0", Text("ModelSelect/Unlimited/Count/curnum"));
         Engine.Tap(Get("ModelSelect/Challenge"));
         Assert.Equal(5, player.curselectitemtype);
+        Assert.Equal("20", Text("UseItemBuy/Btn_buy/Label"));
+        Tap("UseItemBuy/Btn_close");
         Engine.Tap(Get("ModelSelect/Unlimited"));
         Assert.Equal(6, player.curselectitemtype);
         Engine.Run(0.35f);
-        Assert.True(Shown("UseItemBuy") && Shown("ModelSelect") && !Shown("Panel_ModelSelect"));
+        Assert.True(Shown("UseItemBuy/item6") && Shown("ModelSelect") && !Shown("Panel_ModelSelect"));
+        Tap("UseItemBuy/Btn_buy");
+        Assert.Equal("1", Text("ModelSelect/Unlimited/Count/curnum"));
+        Assert.Equal(new[] { 1, 0 }, new[] { player.UnlimitedModelHave, player.zuanshi });
 
         player = Restart(1);
         Tap("Panel_Menu/Btn_Start");

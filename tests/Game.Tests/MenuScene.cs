@@ -234,13 +234,18 @@ public static class MenuScene
         Engine.Set(biaoti, "chongzhipanel", topup);
 
         // Mode select: the story, endless and challenge cards slide in; a tapped card grows and
-        // opens the stage panel. The item popup is shared with the stage panel.
+        // opens the stage panel. The item purchase dialog is shared with the stage panel.
         GameObject useitembuy = StartScene.Make("UseItemBuy", root, false);
+        UseItemBuy itembuy = useitembuy.AddComponent<UseItemBuy>();
+        for (int i = 1; i <= 6; i++) Widget<UISprite>(useitembuy.transform, "item" + i);
+        Widget<UILabel>(Button(useitembuy.transform, "Btn_buy", itembuy.Buy).transform, "Label");
+        Button(useitembuy.transform, "Btn_close", itembuy.Close);
         GameObject modes = StartScene.Make("ModelSelect", root, false);
         MainUI_ModelSelect modelselect = modes.AddComponent<MainUI_ModelSelect>();
         Engine.Set(modelselect, "biaoti", biaoti);
         Engine.Set(modelselect, "menupanel", menupanel);
         modelselect.useitembuy = useitembuy;
+        itembuy.modelselect = modelselect;
         modelselect.TA_Mask = Tween<TweenAlpha>(Widget<UISprite>(modes.transform, "Mask").gameObject, 0.3f);
         modelselect.TA_Mask.from = 0f;
         modelselect.StoryBtn = Card(modes.transform, "Story", -400f, out modelselect.TP_S, out modelselect.TS_S);

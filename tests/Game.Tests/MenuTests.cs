@@ -425,6 +425,7 @@ public class MenuTests : GameTest
         player.GreenHandOperation(1);
         player.UseItemAdd(1, 1);
         player.UseItemAdd(2, 1);
+        player.zuanshiAdd(10);
         Load();
         Tap("Panel_Menu/Btn_Start");
         Engine.Run(0.5f);
@@ -452,10 +453,16 @@ public class MenuTests : GameTest
         Assert.Equal("1", Text("Panel_ModelSelect/item1/Sprite/Label"));
         Tap("Panel_ModelSelect/item1");
         Assert.Equal(1, player.curselectitemtype);
-        Assert.True(Shown("UseItemBuy"));
+        Assert.True(Shown("UseItemBuy/item1") && !Shown("UseItemBuy/item2"));
+        Assert.Equal("10", Text("UseItemBuy/Btn_buy/Label"));
+        Tap("UseItemBuy/Btn_buy");
+        Assert.Equal("2", Text("Panel_ModelSelect/item1/Sprite/Label"));
+        Assert.Equal("0", Text("biaoti/zuanshi"));
+        Tap("UseItemBuy/Btn_close");
+        Assert.False(Shown("UseItemBuy"));
 
         Tap("Panel_ModelSelect/Btn_Start");
-        Assert.Equal(new[] { 0, 0 }, new[] { Saved().item1num, Saved().item2num });
+        Assert.Equal(new[] { 1, 0 }, new[] { Saved().item1num, Saved().item2num });
         Assert.True(player.item1xiaogouhave && player.item2xiaogouhave);
         Assert.True(player.ALLAttributeAdd);
         Assert.Equal(7, player.curtrackid);

@@ -1,5 +1,6 @@
 // The race scenes made the way scene loading would: "UI Root_Tracks" with the HUD and the popups
-// (revive, win and lose screens with the cards, settings, the shop and its LiBaoCenter),
+// (revive, win and lose screens with the cards, the item purchase dialog, settings, the shop and
+// its LiBaoCenter),
 // "GamMange_Tracks" with CenterFPU, TrackMange, the main camera and the templates the scripts copy
 // (pickups, fragments, monsters 1-4, bosses 5-8, obstacles, the skill), and the car tagged Player
 // with every character, car and weapon for CarControl to choose from. Scenes 1-4 lay straight
@@ -218,6 +219,10 @@ public class RaceScene
         MainUI.loseui = Make("loseui", popup, false);
         EndButtons(MainUI.loseui.transform);
         MainUI.UseItemBuyPanel = Make("UseItemBuyPanel", popup, false);
+        UseItemBuy itembuy = MainUI.UseItemBuyPanel.AddComponent<UseItemBuy>();
+        for (int i = 1; i <= 6; i++) Make("item" + i, MainUI.UseItemBuyPanel.transform);
+        Add<UILabel>("Label", Button("Btn_buy", MainUI.UseItemBuyPanel.transform, itembuy.Buy).transform);
+        Button("Btn_close", MainUI.UseItemBuyPanel.transform, itembuy.Close);
         MainUI.loadingpanel = Add<LoadingPanel>("LoadingPanel", popup, false);
         Button("Btn_Pause", main, MainUI.GameStop);
 

@@ -183,12 +183,27 @@ public class RaceTests : GameTest
         Assert.False(r.Popup("Setting").activeSelf);
         Assert.Equal(1f, Time.timeScale);
 
-        // With none left, the skill's buy button opens the item panel and stops time.
+        // With none left, the skill's buy button opens the item dialog and stops time. Short of
+        // gems, Buy opens the shop's gem page; with them it adds one; Close lets time run again.
         Assert.True(final.transform.Find("Btn_buy").gameObject.activeSelf);
         Engine.Tap(final.transform.Find("Btn_buy").gameObject);
         Assert.True(r.MainUI.UseItemBuyPanel.activeSelf);
         Assert.Equal(4, p.curselectitemtype);
         Assert.Equal(0f, Time.timeScale);
+        p.zuanshiAdd(9 - p.zuanshi);
+        Engine.Tap(r.Popup("UseItemBuyPanel/Btn_buy"));
+        Assert.True(r.Popup("ShopPanel").activeSelf && r.Popup("ShopPanel/item1").activeSelf);
+        Assert.Equal(new[] { 0, 9 }, new[] { p.item4num, p.zuanshi });
+        Engine.Tap(r.Popup("ShopPanel/Btn_Close"));
+        Engine.Run(0.5f);
+        p.zuanshiAdd(1);
+        Engine.Tap(r.Popup("UseItemBuyPanel/Btn_buy"));
+        Assert.Equal("01", final.transform.Find("Label").GetComponent<UILabel>().text);
+        Assert.False(final.transform.Find("Btn_buy").gameObject.activeSelf);
+        Assert.Equal("0", r.Zuanshi.text);
+        Engine.Tap(r.Popup("UseItemBuyPanel/Btn_close"));
+        Assert.False(r.MainUI.UseItemBuyPanel.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Engine.Errors);
     }
 
