@@ -31,10 +31,12 @@ public static class StartScene
         AudioMange audio = sound.AddComponent<AudioMange>();
         audio.audiosouce = sound.AddComponent<AudioSource>();
         audio.BGMAudiosouce = Make("bgm", sound.transform, true).AddComponent<AudioSource>();
-        audio.notimesouce = Make("notime", sound.transform, false).AddComponent<AudioSource>();
         List<AudioClip> clips = new List<AudioClip>();
         foreach (string s in Sounds) clips.Add(new AudioClip(s));
         audio.audios = clips.ToArray();
+        audio.notimesouce = Make("notime", sound.transform, false).AddComponent<AudioSource>();
+        audio.notimesouce.clip = clips.Find(c => c.name == "notime");
+        audio.notimesouce.loop = true;
 
         GameObject go = Make("player", null, false);
         Player player = go.AddComponent<Player>();

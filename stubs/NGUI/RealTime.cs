@@ -4,5 +4,4 @@ using UnityEngine;
 public static class RealTime
 {
     public static float deltaTime { get { return Time.unscaledDeltaTime; } }
-    public static float time { get { return Time.unscaledTime; } }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AudioSource: the state of a sound player (clip, loop, volume,
-// playing); no sound is made.
+// playing); no sound is made, and with no clip nothing plays.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -10,8 +10,7 @@ namespace UnityEngine
         bool playing;
 
         public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; }
+        public void Play() { playing = clip != null; }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
     }
 }

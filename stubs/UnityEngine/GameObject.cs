@@ -15,7 +15,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -26,7 +25,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return trans; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeFlag; } }
         public bool activeInHierarchy
         {
@@ -87,8 +85,6 @@ namespace UnityEngine
             }
             foreach (Transform child in t.children) Collect(child, includeInactive, found);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         /// <summary>Calls the named method on every script of this object, as the engine's messages do.</summary>
         public void SendMessage(string methodName, object value)

@@ -29,14 +29,9 @@ namespace UnityEngine
         public override int GetHashCode() { return id; }
         public override string ToString() { return name; }
 
-        public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
+        public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static void DontDestroyOnLoad(Object target) { Engine.Keep(target); }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Engine.Instantiate(original, new Placement { position = position, rotation = rotation });
-        }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original); }
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
                     best = d;
                     found = true;
                     hitInfo.collider = c;
-                    hitInfo.distance = d;
                     hitInfo.point = ray.origin + ray.direction * d;
                 }
             }

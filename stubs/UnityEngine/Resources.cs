@@ -22,6 +22,5 @@ namespace UnityEngine
             }
             return null;
         }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
     }
 }

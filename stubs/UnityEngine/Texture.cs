@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public Texture() { }
         public Texture(string name) { this.name = name; }
     }
 }

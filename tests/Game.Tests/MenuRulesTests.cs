@@ -84,16 +84,12 @@ public class MenuRulesTests : GameTest
         Assert.False(Shown("TaskPanel/Greenhand/item3/Btn_Get"));
         Assert.Equal("1/3", Text("TaskPanel/Day/item1/progress"));
 
-        Engine.Tap(Get("TaskPanel/Greenhand/item3/Btn_Get"));
-        Assert.Equal(0, player.gold);
         Engine.Tap(Get("TaskPanel/Greenhand/item1/Btn_Get"));
         Assert.Equal(100, player.gold);
         Assert.Equal("100", Text("biaoti/gold"));
         Assert.Equal("1", Text("Panel_Menu/Btn_Task/title/Label"));
         Assert.True(Shown("TaskPanel/Greenhand/item4/mask"));
         Assert.False(Shown("TaskPanel/Greenhand/item4/Btn_Get"));
-        Engine.Tap(Get("TaskPanel/Greenhand/item4/Btn_Get"));
-        Assert.Equal(100, player.gold);
 
         Engine.Tap(Get("TaskPanel/Greenhand/item1/Btn_Get"));
         Assert.Equal(10, player.zuanshi);

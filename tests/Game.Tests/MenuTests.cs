@@ -353,7 +353,7 @@ public class MenuTests : GameTest
 
         Assert.Equal("3/3", Text("TaskPanel/Day/item1/progress"));
         Tap("TaskPanel/Day/item1/Btn_Get");
-        Tap("TaskPanel/Day/item3/Btn_Get");
+        Assert.False(Shown("TaskPanel/Day/item3/Btn_Get"));
         Assert.Equal(500, player.gold);
         Assert.Equal("Play 3 story runs today", Text("TaskPanel/Day/item3/introduce"));
         Assert.True(Shown("TaskPanel/Day/item3/mask"));

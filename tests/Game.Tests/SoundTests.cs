@@ -21,10 +21,12 @@ public class SoundTests : GameTest
         Assert.False(effects.loop);
         Assert.Equal("dianjianniu", effects.clip.name);
 
+        AudioSource warning = p.audiomange.notimesouce;
         p.NotimePlay();
-        Assert.True(p.audiomange.notimesouce.isPlaying);
+        Assert.True(warning.isPlaying && warning.loop);
+        Assert.Equal("notime", warning.clip.name);
         p.NotimeStop();
-        Assert.False(p.audiomange.notimesouce.gameObject.activeSelf);
+        Assert.False(warning.isPlaying || warning.gameObject.activeSelf);
     }
 
     [Fact]
