@@ -27,6 +27,8 @@ public class BossLife : MonoBehaviour {
     }
     public void BeATK(int dmage)
     {
+        // A boss already dead this frame (its destroy comes at the frame's end) takes no more hits.
+        if (curhp <= 0) return;
         int temptest = curhp - dmage;
         temp = dmage;
         // Only damage actually absorbed is reported. E.g. with 30 HP left, a 50 hit reports 30

@@ -23,13 +23,13 @@ public class CameraShake : MonoBehaviour
         {
             Vector3 pos = transform.localPosition;
             Vector3 target = new Vector3(pos.x + 10, pos.y + 10, pos.z + 10);
-            pos = Vector3.MoveTowards(pos, target, 5);
+            transform.localPosition = Vector3.MoveTowards(pos, target, 5);
         }
         else if (timetmep >= 0)
         {
             Vector3 pos = transform.localPosition;
             Vector3 target = new Vector3(pos.x - 10, pos.y - 10, pos.z - 10);
-            pos = Vector3.MoveTowards(pos, target, 5);
+            transform.localPosition = Vector3.MoveTowards(pos, target, 5);
         }
         else
         {

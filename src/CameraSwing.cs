@@ -28,7 +28,7 @@ public class CameraSwing : MonoBehaviour
 
     void Init()
     {
-        CameraInitRoation = transform.rotation;
+        CameraInitRoation = transform.localRotation;
         CameraInitEuler = transform.localEulerAngles;
     }
     public void StartRoation(bool IsRight,float Scale)
@@ -70,7 +70,7 @@ public class CameraSwing : MonoBehaviour
             transform.localRotation = Quaternion.Slerp(transform.localRotation, CameraInitRoation, Time.deltaTime * RecoverSpeed);
             // Once the roll is within 0.01 degree of rest, recovery stops and later frames leave
             // the rotation alone.
-            if (Mathf.Abs(transform.localEulerAngles.z - CameraInitEuler.z) <= 0.01f)
+            if (Mathf.Abs(Mathf.DeltaAngle(transform.localEulerAngles.z, CameraInitEuler.z)) <= 0.01f)
             {
                 IsRecover = true;
             }

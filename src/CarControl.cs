@@ -918,11 +918,11 @@ public class CarControl : MonoBehaviour
                     transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(moveforward), Time.deltaTime * 10);
                     transform.position = new Vector3(Mathf.Lerp(transform.position.x, Sidetracked_X, Time.deltaTime), transform.position.y, transform.position.z);
 
-                    // Recovery ends once heading is within 0.0001 degrees of +Z and X is no more
-                    // than 0.005 to the right of the lane centre. The X test is signed.
+                    // Recovery ends once heading is within 0.0001 degrees of +Z and X is within
+                    // 0.005 of the lane centre.
                     if (Quaternion.Angle(transform.rotation, Quaternion.LookRotation(moveforward)) <= 0.0001f)
                     {
-                        if (transform.position.x - Sidetracked_X <= 0.005f)
+                        if (Mathf.Abs(transform.position.x - Sidetracked_X) <= 0.005f)
                         {
                             IsCarRoationRecover = false;
                         }

@@ -52,7 +52,7 @@ public class CarWayPoint : MonoBehaviour {
         {
             templedid = (int)args[0];
         }
-        if (paths.Count <= 0)
+        if (paths.Count <= 0 || templedid < 0)
         {
             return null;
         }

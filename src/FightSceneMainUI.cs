@@ -759,7 +759,6 @@ public class FightSceneMainUI : MonoBehaviour {
                 timeshowlabel.GetComponent<TweenScale>().enabled = true;
             }
             timeshowlabel.color = Color.red;
-            timeshowlabel.GetComponent<TweenScale>().enabled = true;
         }
         else
         {

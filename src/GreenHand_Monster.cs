@@ -31,6 +31,8 @@ public class GreenHand_Monster : MonoBehaviour {
 
     public void BeAtk(int dmage)
     {
+        // Dead already this frame (the destroy comes at the frame's end): no more hits.
+        if (curhp <= 0) return;
         // The HP bar stays hidden until the first hit.
         if (!Hud.activeInHierarchy)
         {

@@ -83,7 +83,7 @@ public class MonsterLife : MonoBehaviour {
 
             death();
         }
-        dmage += temp;
+        this.dmage += temp;
 
         //引入单次伤害数据的准确性
         if (startdemage)

@@ -148,7 +148,7 @@ public class ObstacleCreate : MonoBehaviour
 
         suipian.transform.position = obstacles[trackindex][obstacleindex].transform.position;
         suipian.transform.parent = obstacles[trackindex][obstacleindex].transform.parent;
-        suipian.transform.parent.localScale = obstacles[trackindex][obstacleindex].transform.localScale;
+        suipian.transform.localScale = obstacles[trackindex][obstacleindex].transform.localScale;
         suipian.SetActive(true);
 
     }

@@ -79,7 +79,7 @@ public class SmoothFollow : MonoBehaviour
         _camTrans = transform;
 
 
-        CameraInitRoation = transform.rotation;
+        CameraInitRoation = transform.localRotation;
         CameraInitEuler = transform.localEulerAngles;
 
 
@@ -277,7 +277,7 @@ public class SmoothFollow : MonoBehaviour
         {
             transform.localRotation = Quaternion.Slerp(transform.localRotation, CameraInitRoation, Time.deltaTime * RecoverSpeed);
             // Recovery here stops within 0.001 degree of the rest roll.
-            if (Mathf.Abs(transform.localEulerAngles.z - CameraInitEuler.z) <= 0.001f)
+            if (Mathf.Abs(Mathf.DeltaAngle(transform.localEulerAngles.z, CameraInitEuler.z)) <= 0.001f)
             {
                 IsRecover = true;
             }

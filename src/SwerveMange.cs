@@ -35,7 +35,9 @@ public class SwerveMange : MonoBehaviour
         }
         else if (other.tag == "Enemy")
         {
-            other.GetComponent<MonsterControl>().SwerveState(IsEnter);
+            // Likewise only a Monster-type trigger starts a monster's swerve.
+            if (!IsEnter || type == Type_Swerve.Monster)
+                other.GetComponent<MonsterControl>().SwerveState(IsEnter);
         }
 		else if(other.tag == "Boss")
 		{

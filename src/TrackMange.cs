@@ -129,6 +129,7 @@ public class TrackMange : MonoBehaviour
             if(Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].type == 2)
             {
                 ISCreateSuipian = true;
+                CreateSuipiantimeTemp = 12;
             }
             else
             {
@@ -293,8 +294,7 @@ public class TrackMange : MonoBehaviour
         for (int i = 0; i < num; i++)
         {
             GameObject clone = (GameObject)Instantiate(monster[Random.Range(0, monster.Count)]);
-            // A monster that may not be placed right now (during a curve) is instantiated but
-            // never activated or registered.
+            // A monster that may not be placed right now (during a curve) is destroyed unshown.
             if (monsterCanCreate(clone, "monster"))
             {
                 int index = Random.Range(0, monstercareatepoint.Count);
@@ -309,6 +309,8 @@ public class TrackMange : MonoBehaviour
                 enemys.Add(clone);
                 clone.SetActive(true);
             }
+            else
+                Destroy(clone);
             yield return new WaitForSeconds(0.3f);
         }
     }
@@ -322,8 +324,8 @@ public class TrackMange : MonoBehaviour
         int num = (int)bossindexs[index];
         bossindexs.RemoveAt(index);
         GameObject clone = (GameObject)Instantiate(boss[num]);
-        // A boss drawn during a curve is not shown, and the next attempt comes after 1 s instead
-        // of the full interval.
+        // A boss drawn during a curve is not shown but destroyed, its index goes back to the pool,
+        // and the next attempt comes after 1 s instead of the full interval.
         if (monsterCanCreate(clone, "boss"))
         {
             CenterFPU.Getinstance.bosstipShow();
@@ -335,7 +337,11 @@ public class TrackMange : MonoBehaviour
             this.Invoke("CreateBoss1", 2);
         }
         else
+        {
+            Destroy(clone);
+            bossindexs.Add(num);
             BossCreatetimetemp = 1;
+        }
     }
     void CreateSuiPian()
     {

@@ -76,6 +76,7 @@ public class Winui : MonoBehaviour {
             cards[0].transform.parent.Find("Award").localEulerAngles = new Vector3(0, 90, 0);
 
             cards[0].GetComponent<TweenRotation>().SetOnFinished(() => { KaipaiFanFinish(cards[0]); });
+            cards[0].GetComponent<BoxCollider>().enabled = false;
             clickcount++;
             ZuanshiShowe();
         }
@@ -102,6 +103,7 @@ public class Winui : MonoBehaviour {
             cards[1].transform.parent.Find("Award").localEulerAngles = new Vector3(0, 90, 0);
             cards[1].GetComponent<TweenRotation>().SetOnFinished(() => { KaipaiFanFinish(cards[1]); });
             AwardGet(cards[1]);
+            cards[1].GetComponent<BoxCollider>().enabled = false;
             clickcount++;
             ZuanshiShowe();
         }
@@ -128,6 +130,7 @@ public class Winui : MonoBehaviour {
             cards[2].transform.parent.Find("Award").localEulerAngles = new Vector3(0, 90, 0);
             cards[2].GetComponent<TweenRotation>().SetOnFinished(() => { KaipaiFanFinish(cards[2]); });
             AwardGet(cards[2]);
+            cards[2].GetComponent<BoxCollider>().enabled = false;
             clickcount++;
             ZuanshiShowe();
         }
@@ -154,6 +157,7 @@ public class Winui : MonoBehaviour {
             cards[3].transform.parent.Find("Award").localEulerAngles = new Vector3(0, 90, 0);
             cards[3].GetComponent<TweenRotation>().SetOnFinished(() => { KaipaiFanFinish(cards[3]); });
             AwardGet(cards[3]);
+            cards[3].GetComponent<BoxCollider>().enabled = false;
             clickcount++;
             ZuanshiShowe();
         }
@@ -425,8 +429,8 @@ public class Winui : MonoBehaviour {
     {
         for (int i = 0; i < cards.Length; i++)
         {
-            // Colliders and rotations are reset here because the free flip turns its card's
-            // collider off.
+            // Colliders and rotations are reset here because each flip turns its card's collider
+            // off.
             cards[i].GetComponent<BoxCollider>().enabled = true;
             cards[i].transform.localEulerAngles = Vector3.zero;
         }

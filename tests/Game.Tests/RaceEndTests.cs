@@ -88,7 +88,7 @@ public class RaceEndTests : GameTest
         for (int n = 1; n <= 3; n++)
         {
             GameObject f = null;
-            Assert.True(RaceScene.RunUntil(() => (f = Engine.All().FirstOrDefault(o => o.name == "suipian(Clone)" && o.transform.position.z > car.position.z + 30)) != null, 10));
+            Assert.True(r.Dodge(() => (f = Engine.All().FirstOrDefault(o => o.name == "suipian(Clone)" && o.transform.position.z > car.position.z + 30)) != null, n == 1 ? 30 : 10));
             while (lane(car.position.x) != lane(f.transform.position.x))
             {
                 RaceScene.Swipe(f.transform.position.x > car.position.x ? 100 : -100);
@@ -161,6 +161,11 @@ public class RaceEndTests : GameTest
         Assert.Equal(gems, p.zuanshi);
         Assert.Equal(items0 + items, p.item1num + p.item2num + p.item3num + p.item4num);
         Assert.True(p.EquipLockState(equip));
+
+        // A card once turned takes no more taps: nothing more is charged.
+        p.zuanshiAdd(40);
+        Engine.Tap(r.Win.cards[3]);
+        Assert.Equal(gems + 40, p.zuanshi);
         Assert.Empty(Engine.Errors);
     }
 

@@ -207,6 +207,23 @@ public class RaceRulesTests : GameTest
     }
 
     [Fact]
+    public void ACurvesEntryForThePlayerLeavesMonstersAloneAndItsEntryForMonstersSteersThem()
+    {
+        race = RaceScene.Start(StartPlayer(), "UnlimitedModel", 0, "1");
+        Assert.True(RaceScene.RunUntil(() => race.Track.enemys.Count > 0, 15));
+        race.Track.CurveCreatePro = 1f;
+        Assert.True(RaceScene.RunUntil(() => race.Curve.activeSelf, 10));
+        MonsterControl m = race.Track.enemys[0].GetComponent<MonsterControl>();
+        foreach (string gate in new[] { "exit", "enter", "enter_monster" })
+        {
+            m.transform.position = race.Curve.transform.Find(gate).position;
+            Engine.Step(2);
+            Assert.Equal(gate == "enter_monster", Engine.Get<bool>(m, "Swerve"));
+        }
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheFinalSkillTakesAwayTheObstaclesAndHurtsTheBossWithItsBonuses()
     {
         player = StartPlayer();

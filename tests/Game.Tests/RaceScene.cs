@@ -521,8 +521,8 @@ public class RaceScene
     }
 
     /// <summary>A piece: five lanes of two coin places each (ObstacleCreate), the finish's place,
-    /// the trigger at its far end that hands it back (TrackRepalce); a curve also has its entry and
-    /// exit triggers and a path of three waypoints per lane that bends 2.5 to the right.</summary>
+    /// the trigger at its far end that hands it back (TrackRepalce); a curve also has its entry
+    /// triggers for monsters and for the player, its exit trigger and a path of three waypoints per lane that bends 2.5 to the left.</summary>
     GameObject Piece(string name, Transform parent, float z, bool curve, bool active, bool first)
     {
         GameObject g = At(Make(name, parent, active), new Vector3(0, 0, z));
@@ -547,13 +547,13 @@ public class RaceScene
         replace.length = L;
         replace.tracktype = curve ? TrackRepalce.Tracktype.Curve : TrackRepalce.Tracktype.Line;
         if (!curve) return g;
-        foreach (bool enter in new[] { true, false })
+        foreach (string gate in new[] { "enter_monster", "enter", "exit" })
         {
-            GameObject swerve = At(Make(enter ? "enter" : "exit", g.transform), new Vector3(0, 0, enter ? 2 : L - 6));
+            GameObject swerve = At(Make(gate, g.transform), new Vector3(0, 0, gate == "exit" ? L - 6 : gate == "enter" ? 2 : 0));
             Box(swerve, new Vector3(20, 5, 1), true);
             SwerveMange m = swerve.AddComponent<SwerveMange>();
-            m.IsEnter = enter;
-            m.type = SwerveMange.Type_Swerve.Player;
+            m.IsEnter = gate != "exit";
+            m.type = gate == "enter_monster" ? SwerveMange.Type_Swerve.Monster : SwerveMange.Type_Swerve.Player;
         }
         WaypointMange paths = Make("waypoints", g.transform).AddComponent<WaypointMange>();
         List<Transform> parents = new List<Transform>();
@@ -561,7 +561,7 @@ public class RaceScene
         {
             Transform path = Make("path" + k, paths.transform).transform;
             float x = (k - 3) * 3.2f;
-            Vector3[] points = { new Vector3(x, 0, 12), new Vector3(x + 2.5f, 0, 30), new Vector3(x, 0, 48) };
+            Vector3[] points = { new Vector3(x, 0, 12), new Vector3(x - 2.5f, 0, 30), new Vector3(x, 0, 48) };
             for (int i = 0; i < 3; i++)
             {
                 GameObject w = At(Make("A" + (i + 1), path), points[i]);

@@ -36,16 +36,17 @@ public class RaceTests : GameTest
         Assert.Equal(1, r.Center.CurTrackIndex_player);
 
         // In the curve the car follows its lane's path (the shadow keeps its heading), and out of
-        // it goes back to its lane; the curve is handed back once left.
+        // it goes back to its lane's centre; the curve is handed back once left.
         Assert.True(RaceScene.RunUntil(() => r.Center.GetSwerveState(), 10));
         Assert.True(r.Car.GetComponent<CarControl>().CanSwerve);
-        Assert.True(RaceScene.RunUntil(() => car.position.x > 5, 3));
-        Assert.InRange(car.eulerAngles.y, 1f, 30f);
+        Assert.True(RaceScene.RunUntil(() => car.position.x < 1.5f, 3));
+        Assert.InRange(car.eulerAngles.y, 330f, 359f);
         Assert.Equal(0f, r.Car.transform.Find("Quad").eulerAngles.y, 3);
         Assert.True(RaceScene.RunUntil(() => !r.Center.GetSwerveState(), 3));
         Assert.True(RaceScene.RunUntil(() => !r.Curve.activeSelf, 2));
         Assert.False(r.Track.ISHaveCurve);
-        Assert.Equal(3.2f, car.position.x, 1);
+        Engine.Run(2f);
+        Assert.Equal(3.2f, car.position.x, 0.01f);
 
         // An obstacle laid in the car's lane hurts it, shakes the camera and flashes the screen.
         float before = 1f;
