@@ -262,12 +262,12 @@ public class CheckPanel : MonoBehaviour
                 Sprites[i - 1].transform.Find("awardkind").GetComponent<TweenPosition>().enabled = true;
             }
 
-            // With the reward already claimed, the slot before CurDay is highlighted. On day 1
-            // this index would be -1.
+            // With the reward already claimed, CurDay has moved on, so today is the slot before
+            // CurDay: day CurDay - 1.
             if (player.CheckAwardGet) //已领
             {
                 Sprites[player.CurDay - 2].spriteName = "QD-daybg-off";
-                Sprites[player.CurDay - 2].transform.Find("dayico").GetComponent<UISprite>().spriteName = "QD-day" + player.CurDay + "-off";
+                Sprites[player.CurDay - 2].transform.Find("dayico").GetComponent<UISprite>().spriteName = "QD-day" + (player.CurDay - 1) + "-off";
             }
             else //未领
             {

@@ -20,16 +20,16 @@ public class LoadFaiPai : MonoBehaviour {
         }
     }
     /// <summary>
-    /// A row or column out of range gives an empty string. Columns are bounded by the header row's
-    /// width.
+    /// A row or column out of range gives an empty string. Columns are bounded by the
+    /// row's own width, so a short row such as the last, empty one gives it too.
     /// </summary>
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        if (Array.Length <= 0 || nRow >= Array.Length)
+        if (Array.Length <= 0 || nRow < 0 || nRow >= Array.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol < 0 || nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }
@@ -69,7 +69,7 @@ public class LoadFaiPai : MonoBehaviour {
 
     public string GetName(int num)
     {
-        return (Array[num]).ToString();
+        return string.Join(",", Array[num]);
     }
     public int GetSize()
     {

@@ -23,11 +23,11 @@ public class LoadTable : MonoBehaviour {
 
     public string GetDataByRowAndCol(int nRow, int nCol)
     {
-        if (Array.Length <= 0 || nRow >= Array.Length)
+        if (Array.Length <= 0 || nRow < 0 || nRow >= Array.Length)
         {
             return string.Empty;
         }
-        if (nCol >= Array[0].Length)
+        if (nCol < 0 || nCol >= Array[nRow].Length)
         {
             return string.Empty;
         }

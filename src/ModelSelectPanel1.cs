@@ -408,7 +408,8 @@ public class ModelSelectPanel1 : MonoBehaviour {
 	public void StartGame()
 	{
 		// Only the first press does anything, including the click sound; later presses are ignored
-		// so a scene is never loaded twice. A locked stage refuses the press and gives it back.
+		// so a scene is never loaded twice. A locked stage, or a mode with no attempts left,
+		// refuses the press and gives it back.
 		startgamecount++;
 		if(startgamecount == 1)
 		{
@@ -465,6 +466,7 @@ public class ModelSelectPanel1 : MonoBehaviour {
                 else
                 {
                     Debug.Log("语法错误或者作弊");
+                    startgamecount = 0;
                 }
             }
             else if(player.GameModel == "ChallengeModel")
@@ -482,6 +484,7 @@ public class ModelSelectPanel1 : MonoBehaviour {
                 else
                 {
                     Debug.Log("语法错误或者作弊");
+                    startgamecount = 0;
 
                 }
             }

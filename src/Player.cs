@@ -1177,7 +1177,7 @@ public class Player:MonoBehaviour
 	
 	/// <summary>
 	/// Rebuilds the slot order: the equipped character goes into slot 0, then the unlocked ones,
-	/// then the locked ones, with empty slots (id -1) at the end. Assumes exactly one slot holds
+	/// then the locked ones, each by id from the highest, with empty slots (id -1) at the end. Assumes exactly one slot holds
 	/// chaorenid; otherwise slot 0 gets a blank default ItemData.
 	/// </summary>
 	public void chaorensort(){
@@ -1210,7 +1210,6 @@ public class Player:MonoBehaviour
 					tempSetindex=templistUnLock[set];
 					templistUnLock[set]=templistUnLock[indexof];
 					templistUnLock[indexof]=tempSetindex;
-					indexof=set;
 				}
 			}
 		}
@@ -1223,7 +1222,6 @@ public class Player:MonoBehaviour
 					tempSetindex=templockUnlock[set];
 					templockUnlock[set]=templockUnlock[indexof];
 					templockUnlock[indexof]=tempSetindex;
-					indexof=set;
 				}
 			}
 		}
@@ -1294,7 +1292,6 @@ public class Player:MonoBehaviour
 					tempSetindex=templistUnLock[set];
 					templistUnLock[set]=templistUnLock[indexof];
 					templistUnLock[indexof]=tempSetindex;
-					indexof=set;
 				}
 			}
 		}
@@ -1307,7 +1304,6 @@ public class Player:MonoBehaviour
 					tempSetindex=templockUnlock[set];
 					templockUnlock[set]=templockUnlock[indexof];
 					templockUnlock[indexof]=tempSetindex;
-					indexof=set;
 				}
 			}
 		}
@@ -1376,7 +1372,6 @@ public class Player:MonoBehaviour
 					tempSetindex=templistUnLock[set];
 					templistUnLock[set]=templistUnLock[indexof];
 					templistUnLock[indexof]=tempSetindex;
-					indexof=set;
 				}
 			}
 		}
@@ -1389,7 +1384,6 @@ public class Player:MonoBehaviour
 					tempSetindex=templockUnlock[set];
 					templockUnlock[set]=templockUnlock[indexof];
 					templockUnlock[indexof]=tempSetindex;
-					indexof=set;
 				}
 			}
 		}

@@ -307,6 +307,12 @@ public class MenuTests : GameTest
         Assert.Equal(new[] { 2, DateTime.Now.Day }, new[] { saved.CurDay, saved.lastday });
         Assert.True(saved.CheckAwardGet);
 
+        // Closed and opened again the same day, today's slot keeps its own day's icon.
+        Tap("biaoti/Btn_Back");
+        Engine.Run(0.35f);
+        Tap("Panel_Menu/Btn_Check");
+        Assert.Equal("QD-day1-off", Sprite("CheckPanel/BG/day1/dayico"));
+
         Restart(0);
         Assert.False(Shown("CheckPanel"));
         Assert.Equal("Panel_Menu", Biaoti().curpanelname);

@@ -43,6 +43,23 @@ public class PlayerTests : GameTest
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Ids(p.Playeritems_chaoren));
     }
 
+    [Fact]
+    public void ATablesCellOutsideItsRowIsEmptyAndARowsNameIsItsText()
+    {
+        Player p = StartPlayer();
+        foreach (dynamic table in new Component[] { p.GetComponent<LoadChaoRen>(), p.GetComponent<LoadMonster>(), p.GetComponent<LoadStoryModelGuanka>(),
+            p.GetComponent<LoadFaiPai>(), p.GetComponent<LoadFaiPai_daoju>(), p.GetComponent<LoadFaiPai_equip>(), p.GetComponent<LoadCar>() })
+        {
+            // The table's last line end leaves a last row of one cell.
+            Assert.Equal("", (string)table.GetDataByRowAndCol(table.GetSize() - 1, 1));
+            Assert.Equal("", (string)table.GetDataByRowAndCol(1, -1));
+            Assert.Equal("", (string)table.GetDataByRowAndCol(-1, 0));
+            if (table is LoadCar) continue;
+            string name = table.GetName(1);
+            Assert.StartsWith(table.GetDataByRowAndCol(1, 0) + "," + table.GetDataByRowAndCol(1, 1) + ",", name);
+        }
+    }
+
     static int[] Ids(ItemData[] items)
     {
         int[] ids = System.Array.ConvertAll(items, i => i.id);
