@@ -26,15 +26,15 @@ public class ThingFllow : MonoBehaviour {
         // axis cannot be set from the inspector.
         if (Dis_X == 0)
         {
-            Dis_X = target.transform.position.x-transform.position.x;
+            Dis_X = transform.position.x - target.transform.position.x;
         }
         if (Dis_Y == 0)
         {
-            Dis_Y = target.transform.position.y - transform.position.y;
+            Dis_Y = transform.position.y - target.transform.position.y;
         }
         if (Dis_Z == 0)
         {
-            Dis_Z = target.transform.position.z - transform.position.z;
+            Dis_Z = transform.position.z - target.transform.position.z;
         }
     }
     /// <summary>

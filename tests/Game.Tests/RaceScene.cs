@@ -360,8 +360,6 @@ public class RaceScene
         Engine.Set(Track, "Suipiantemp", Pickup("suipian"));
         ThingFllow sky = At(Make("sky", Manage.transform), new Vector3(0, 30, 200)).AddComponent<ThingFllow>();
         Engine.Set(sky, "tag", "Player");
-        Engine.Set(sky, "Dis_Y", 30f);
-        Engine.Set(sky, "Dis_Z", 200f);
         GameObject end = Make("end", Manage.transform, false);
         Box(end, new Vector3(20, 5, 1), true);
         end.AddComponent<TrackEnd>();
