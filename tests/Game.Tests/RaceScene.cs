@@ -520,7 +520,8 @@ public class RaceScene
 
     /// <summary>A piece: five lanes of two coin places each (ObstacleCreate), the finish's place,
     /// the trigger at its far end that hands it back (TrackRepalce); a curve also has its entry
-    /// triggers for monsters and for the player, its exit trigger and a path of three waypoints per lane that bends 2.5 to the left.</summary>
+    /// triggers for monsters and for the player, its exit trigger and a path of three waypoints
+    /// per lane that bends 2.5 to the left.</summary>
     GameObject Piece(string name, Transform parent, float z, bool curve, bool active, bool first)
     {
         GameObject g = At(Make(name, parent, active), new Vector3(0, 0, z));
