@@ -136,7 +136,7 @@ public class BossAI : MonoBehaviour {
         switch (bossid)
         {
             case 5:
-                GameObject o = (GameObject)Object.Instantiate(zidantest);
+                GameObject o = Object.Instantiate(zidantest);
                 o.transform.position = ATKpoint.position;
                 // Aimed at the player's lane sampled in GetAtkpoint_X, and a little slower than
                 // the boss.
@@ -146,7 +146,7 @@ public class BossAI : MonoBehaviour {
                 EffectAtk_Monstertemp = o.GetComponent<EffectAtk_Monster>();
                 break;
             case 6:
-                GameObject o2 = (GameObject)Object.Instantiate(zidantest);
+                GameObject o2 = Object.Instantiate(zidantest);
                 o2.transform.position = ATKpoint.position;
                 o2.GetComponent<EffectAtk_Monster>().Init("Player", moveforward, GetComponent<BossControl>().maxspeed - 5.9f, AtkValue, 10f,bossid, new Vector2(0, 0));
                 o2.SetActive(true);
@@ -155,7 +155,7 @@ public class BossAI : MonoBehaviour {
                 break;
             case 7:
                 GameObject player = GameObject.FindGameObjectWithTag("Player");
-                GameObject o3 = (GameObject)Object.Instantiate(zidantest);
+                GameObject o3 = Object.Instantiate(zidantest);
                 o3.transform.position = ATKpoint.position;
                 o3.GetComponent<EffectAtk_Monster>().Init("Player", moveforward, player.GetComponent<Car>()._MaxSpeed, AtkValue, 10f,bossid, new Vector2(0, 0));
                 o3.SetActive(true);
@@ -163,8 +163,8 @@ public class BossAI : MonoBehaviour {
                 EffectAtk_Monstertemp = o3.GetComponent<EffectAtk_Monster>();
                 break;
             case 8:
-                GameObject o4 = (GameObject)Object.Instantiate(zidantest);
-                GameObject o5 = (GameObject)Object.Instantiate(zidantest);
+                GameObject o4 = Object.Instantiate(zidantest);
+                GameObject o5 = Object.Instantiate(zidantest);
                 o4.transform.position = ATKpoint.position;
                 o5.transform.position = ATKpoint.position;
                 o4.GetComponent<EffectAtk_Monster>().Init("Player", moveforward, GetComponent<BossControl>().curspeed, AtkValue, 10f,bossid, new Vector2(GetTracksPostion_X(trackindex_player), 0));

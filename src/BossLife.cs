@@ -19,7 +19,7 @@ public class BossLife : MonoBehaviour {
         // Base HP for the id is scaled by the multiplier and truncated to int.
         maxhp = (int)(Player.GetInstance().GetMonsterHPById(Monsterid) * MonsterHpAddPer);
         curhp = maxhp;
-        CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
+        CenterFPU.Getinstance.BossHudUpdate((float)curhp / maxhp);
     }
     public int GetId()
     {
@@ -39,10 +39,10 @@ public class BossLife : MonoBehaviour {
         }
         curhp -= dmage;
         CenterFPU.Getinstance.hurtoutUpdate(temp);
-		CenterFPU.Getinstance.BossHudUpdate ((float)curhp / (float)maxhp);
+		CenterFPU.Getinstance.BossHudUpdate ((float)curhp / maxhp);
         if (hud != null)
         {
-            hud.GetComponent<UISlider>().value = (float)curhp / (float)maxhp;
+            hud.GetComponent<UISlider>().value = (float)curhp / maxhp;
         }
         if (curhp <= 0)
         {
@@ -65,7 +65,7 @@ public class BossLife : MonoBehaviour {
 			Destroy(hud);
 		}
 		if (DeathEffect != null) {
-				GameObject o=(GameObject)Instantiate(DeathEffect);
+				GameObject o=Instantiate(DeathEffect);
 				o.transform.position=transform.position;
 				o.SetActive(true);
 		}
@@ -81,7 +81,7 @@ public class BossLife : MonoBehaviour {
     }
     private void dropitem()
     {
-        GameObject o = (GameObject)Instantiate(CenterFPU.Getinstance.jinbi);
+        GameObject o = Instantiate(CenterFPU.Getinstance.jinbi);
         o.transform.position = this.transform.position;
         o.GetComponent<DropItem>().init("gold", 1);
         o.SetActive(true);

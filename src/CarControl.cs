@@ -307,8 +307,8 @@ public class CarControl : MonoBehaviour
         if (AtkSucesstimetimp <= 0)
         {
             AtkSucesstimetimp = AtkSucesstime;
-            GameObject g1 = Instantiate(zidantemp1) as GameObject;
-            GameObject g2 = Instantiate(zidantemp2) as GameObject;
+            GameObject g1 = Instantiate(zidantemp1);
+            GameObject g2 = Instantiate(zidantemp2);
             g1.SetActive(true);
             g2.SetActive(true);
             g1.transform.position = zidantemp1.transform.position;

@@ -46,7 +46,7 @@ public class GreenHand_Monster : MonoBehaviour {
         {
             curhp = 0;
         }
-        HudSprite.transform.localScale = new Vector3((float)curhp / (float)maxhp, 1f, 1f);
+        HudSprite.transform.localScale = new Vector3((float)curhp / maxhp, 1f, 1f);
         if (curhp <= 0)
         {
             death();
@@ -58,7 +58,7 @@ public class GreenHand_Monster : MonoBehaviour {
         CenterFPU.Getinstance.enemyReduce_greenhand(gameObject);
         if (DeathEffect !=null)
         {
-            GameObject deatheffect = (GameObject)Instantiate(DeathEffect);
+            GameObject deatheffect = Instantiate(DeathEffect);
             deatheffect.transform.position = transform.position;
             deatheffect.SetActive(true);
         }
@@ -67,7 +67,7 @@ public class GreenHand_Monster : MonoBehaviour {
     }
     public void StartATK()
     {
-            GameObject temp = Instantiate(atkeffect) as GameObject;
+            GameObject temp = Instantiate(atkeffect);
             temp.transform.position = tkpoint.position;
             temp.GetComponent<EffectATK>().Init(new object[] {"Player", moveforward, 0f, 10, 5f });
             temp.SetActive(true);

@@ -81,7 +81,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
 
     private void HpShow()
     {
-        float hp = (float)curhp / (float)player.MaxHP;
+        float hp = (float)curhp / player.MaxHP;
         hpslider.value = hp;
         CenterFPU.Getinstance.HpUpdate(hp);
     }
@@ -138,7 +138,7 @@ public class HpAndItemUdateEffect : MonoBehaviour {
     /// </summary>
     private GameObject Fly(GameObject temp, Vector3 p, Vector3 to)
     {
-        GameObject g = (GameObject)Instantiate(temp);
+        GameObject g = Instantiate(temp);
         g.transform.parent = temp.transform.parent;
         g.transform.localScale = temp.transform.localScale;
         g.transform.position = p;

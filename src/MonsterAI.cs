@@ -96,28 +96,28 @@ public class MonsterAI : MonoBehaviour {
         switch (monsterid)
         {
             case 1:
-                GameObject ziDanTestOne = (GameObject)Instantiate(zidantest);
+                GameObject ziDanTestOne = Instantiate(zidantest);
                 ziDanTestOne.transform.position = ATKPoint.position;
                 ziDanTestOne.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,GetComponent<MonsterControl>().curspeed,Atkvalue,10f,monsterid,new Vector2(0,0)} );
                 ziDanTestOne.SetActive(true);
                 CenterFPU.Getinstance.ZidanAdd(ziDanTestOne);//把子弹放入待释放列表中
                 break;
             case 2:
-                GameObject ziDanTestTwo = (GameObject)Instantiate(zidantest);
+                GameObject ziDanTestTwo = Instantiate(zidantest);
                 ziDanTestTwo.transform.position = ATKPoint.position;
                 ziDanTestTwo.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,GetComponent<MonsterControl>().curspeed,Atkvalue,10f,monsterid,new Vector2(0,0)} );
                 ziDanTestTwo.SetActive(true);
                 CenterFPU.Getinstance.ZidanAdd(ziDanTestTwo);//把子弹放入待释放列表中
                 break;
             case 3:
-                GameObject ziDanTestThree = (GameObject)Instantiate(zidantest);
+                GameObject ziDanTestThree = Instantiate(zidantest);
                 ziDanTestThree.transform.position = ATKPoint.position;
                 ziDanTestThree.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,GetComponent<MonsterControl>().curspeed,Atkvalue,10f,monsterid,new Vector2(0,0)} );
                 ziDanTestThree.SetActive(true);
                 CenterFPU.Getinstance.ZidanAdd(ziDanTestThree);//把子弹放入待释放列表中
                 break;
             case 4:
-                GameObject ziDanTestFour = (GameObject)Instantiate(zidantest);
+                GameObject ziDanTestFour = Instantiate(zidantest);
                 ziDanTestFour.transform.position = ATKPoint.position;
                 ziDanTestFour.GetComponent<EffectAtk_Monster>().Init(new object[]{"Player",moveforward,GetComponent<MonsterControl>().curspeed,Atkvalue,10f,monsterid,new Vector2(0,0)} );
                 ziDanTestFour.SetActive(true);

@@ -69,10 +69,10 @@ public class MonsterLife : MonoBehaviour {
         }
         if (monstertype == MonsterLife.MonsterType.Boss)
         {
-            CenterFPU.Getinstance.BossHudUpdate((float)curhp / (float)maxhp);
+            CenterFPU.Getinstance.BossHudUpdate((float)curhp / maxhp);
         }
         // The health bar width is the remaining fraction of max HP, with health clamped to zero.
-        Hudsprite.transform.localScale = new Vector3((float)curhp/(float)maxhp, 1f, 1f);
+        Hudsprite.transform.localScale = new Vector3((float)curhp/maxhp, 1f, 1f);
 
         //取得死亡combo数和击杀怪物个数
         CenterFPU.Getinstance.ComboStart();
@@ -123,7 +123,7 @@ public class MonsterLife : MonoBehaviour {
 
         if (DeathEffect != null)
         {
-            GameObject deatheffectGo = (GameObject)Instantiate(DeathEffect);
+            GameObject deatheffectGo = Instantiate(DeathEffect);
             deatheffectGo.transform.position = new Vector3(this.transform.position.x, DeathEffect.transform.position.y, this.transform.position.z);
             deatheffectGo.SetActive(true);
         }
@@ -142,7 +142,7 @@ public class MonsterLife : MonoBehaviour {
         }
         if (DeathEffect != null)
         {
-            GameObject deatheffectGo = (GameObject)Instantiate(DeathEffect);
+            GameObject deatheffectGo = Instantiate(DeathEffect);
             deatheffectGo.transform.position = new Vector3(this.transform.position.x, DeathEffect.transform.position.y, this.transform.position.z);
             deatheffectGo.SetActive(true);
         }
@@ -172,7 +172,7 @@ public class MonsterLife : MonoBehaviour {
         //金币
         else if (500 < random && random <= 900)
         {
-            GameObject dropjinbi = (GameObject)Instantiate(CenterFPU.Getinstance.jinbi);
+            GameObject dropjinbi = Instantiate(CenterFPU.Getinstance.jinbi);
             dropjinbi.transform.position = new Vector3(this.transform.position.x, dropjinbi.transform.position.y, this.transform.position.z + 20);
             if (Player.GetInstance().item1xiaogouhave)
             {
@@ -187,7 +187,7 @@ public class MonsterLife : MonoBehaviour {
         }
         else if (900 < random && random <= 900 + 40)
         {
-            GameObject dropbox = (GameObject)Instantiate(CenterFPU.Getinstance.item3);
+            GameObject dropbox = Instantiate(CenterFPU.Getinstance.item3);
             dropbox.transform.position = new Vector3(this.transform.position.x, dropbox.transform.position.y, this.transform.position.z + 20);
             dropbox.GetComponent<DropItem>().init("skill3", 1);
             dropbox.SetActive(true);
@@ -195,7 +195,7 @@ public class MonsterLife : MonoBehaviour {
         //钻石
         else if (900 + 40 < random && random <= 900 + 40 + 20)
         {
-            GameObject dropbox = (GameObject)Instantiate(CenterFPU.Getinstance.zuanshi);
+            GameObject dropbox = Instantiate(CenterFPU.Getinstance.zuanshi);
             dropbox.transform.position = new Vector3(this.transform.position.x, dropbox.transform.position.y, this.transform.position.z + 20);
             dropbox.GetComponent<DropItem>().init("zuanshi", 1);
             dropbox.SetActive(true);
@@ -203,7 +203,7 @@ public class MonsterLife : MonoBehaviour {
 
         else if (900 + 40 + 20 < random && random <= 900 + 40 + 20 + 40)
         {
-            GameObject dropbox = (GameObject)Instantiate(CenterFPU.Getinstance.item4);
+            GameObject dropbox = Instantiate(CenterFPU.Getinstance.item4);
             dropbox.transform.position = new Vector3(this.transform.position.x, dropbox.transform.position.y, this.transform.position.z + 20);
             dropbox.GetComponent<DropItem>().init("skill4", 1);
             dropbox.SetActive(true);
@@ -224,7 +224,7 @@ public class MonsterLife : MonoBehaviour {
         //金币
         else if (300 < random && random <= 600)
         {
-            GameObject dropjinbi = (GameObject)Instantiate(CenterFPU.Getinstance.jinbi);
+            GameObject dropjinbi = Instantiate(CenterFPU.Getinstance.jinbi);
             dropjinbi.transform.position = new Vector3(this.transform.position.x, dropjinbi.transform.position.y, this.transform.position.z + 20);
             if (Player.GetInstance().item1xiaogouhave)
             {
@@ -238,7 +238,7 @@ public class MonsterLife : MonoBehaviour {
         }
         else if (600 < random && random <= 600 + 200)
         {
-            GameObject dropbox = (GameObject)Instantiate(CenterFPU.Getinstance.item3);
+            GameObject dropbox = Instantiate(CenterFPU.Getinstance.item3);
             dropbox.transform.position = new Vector3(this.transform.position.x, dropbox.transform.position.y, this.transform.position.z + 20);
             dropbox.GetComponent<DropItem>().init("skill3", 1);
             dropbox.SetActive(true);
@@ -246,7 +246,7 @@ public class MonsterLife : MonoBehaviour {
         //钻石
         else if (600 + 200 < random && random <= 900)
         {
-            GameObject dropbox = (GameObject)Instantiate(CenterFPU.Getinstance.zuanshi);
+            GameObject dropbox = Instantiate(CenterFPU.Getinstance.zuanshi);
             dropbox.transform.position = new Vector3(this.transform.position.x, dropbox.transform.position.y, this.transform.position.z + 20);
             dropbox.GetComponent<DropItem>().init("zuanshi", 1);
             dropbox.SetActive(true);
@@ -254,7 +254,7 @@ public class MonsterLife : MonoBehaviour {
         //高级技能
         else if (600 + 200 + 100 < random && random <= 900 + 100)
         {
-            GameObject dropbox = (GameObject)Instantiate(CenterFPU.Getinstance.item4);
+            GameObject dropbox = Instantiate(CenterFPU.Getinstance.item4);
             dropbox.transform.position = new Vector3(this.transform.position.x, dropbox.transform.position.y, this.transform.position.z + 20);
             dropbox.GetComponent<DropItem>().init("skill4", 1);
             dropbox.SetActive(true);
@@ -286,7 +286,7 @@ public class MonsterLife : MonoBehaviour {
     {
         if (DeathEffect != null)
         {
-            GameObject deatheffectGo = (GameObject)Instantiate(DeathEffect);
+            GameObject deatheffectGo = Instantiate(DeathEffect);
             deatheffectGo.transform.position = new Vector3(this.transform.position.x, DeathEffect.transform.position.y, this.transform.position.z);
             deatheffectGo.SetActive(true);
         }

@@ -13,7 +13,7 @@ public class SkillRelease : MonoBehaviour {
 
     public Transform StartSkill()
     {
-        skill = (GameObject)Instantiate(skillprefab);
+        skill = Instantiate(skillprefab);
         skill.transform.position = skillpostion;
         skill.SetActive(true);
         return skill.GetComponentInChildren<Camera>().transform;

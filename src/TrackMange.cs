@@ -115,10 +115,10 @@ public class TrackMange : MonoBehaviour
         {
             BossCreatetime = 20;
             CurAtkPer = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].AtkORHud;
-            CurMonsterHpAdd = (float)Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].AtkORHud;
+            CurMonsterHpAdd = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].AtkORHud;
             monsterCreateTime = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].MonsterCreateTime;
             monsterCreateTimetemp = monsterCreateTime;
-            Curnum =(int)Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].Obstaclenum;
+            Curnum = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].Obstaclenum;
 			
 			// if the story mode has boss in the current track then update BossCanCreate
 			if(Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].boss != -1){
@@ -293,7 +293,7 @@ public class TrackMange : MonoBehaviour
     {
         for (int i = 0; i < num; i++)
         {
-            GameObject clone = (GameObject)Instantiate(monster[Random.Range(0, monster.Count)]);
+            GameObject clone = Instantiate(monster[Random.Range(0, monster.Count)]);
             // A monster that may not be placed right now (during a curve) is destroyed unshown.
             if (monsterCanCreate(clone, "monster"))
             {
@@ -323,7 +323,7 @@ public class TrackMange : MonoBehaviour
         int index = Random.Range(0,bossindexs.Count);
         int num = (int)bossindexs[index];
         bossindexs.RemoveAt(index);
-        GameObject clone = (GameObject)Instantiate(boss[num]);
+        GameObject clone = Instantiate(boss[num]);
         // A boss drawn during a curve is not shown but destroyed, its index goes back to the pool,
         // and the next attempt comes after 1 s instead of the full interval.
         if (monsterCanCreate(clone, "boss"))
@@ -347,7 +347,7 @@ public class TrackMange : MonoBehaviour
     {
             if(!ISHaveCurve)
              {
-                GameObject clone = (GameObject)Instantiate(Suipiantemp);
+                GameObject clone = Instantiate(Suipiantemp);
                 clone.transform.position = new Vector3(MonsterCareatePoint_X[Random.Range(0, MonsterCareatePoint_X.Length)], Suipiantemp.transform.position.y, player.transform.position.z + 60);
                 CreateSuipiantimeTemp = CreateSuipiantime;
                 clone.SetActive(true);
@@ -733,7 +733,7 @@ public class TrackMange : MonoBehaviour
         if (!CenterFPU.Getinstance.GetSwerveState()&& !IsGameFinish)
         {
             zhangaiCreatetimetemp = zhangaiCreatetime;
-            GameObject g = (GameObject)Instantiate(zhangais[Random.Range(0, zhangais.Length)]);
+            GameObject g = Instantiate(zhangais[Random.Range(0, zhangais.Length)]);
             g.transform.position = new Vector3(player.transform.position.x, g.transform.position.y, player.transform.position.z + 80);
             g.SetActive(true);
 
