@@ -11,12 +11,12 @@ public class LoadFaiPai_daoju : MonoBehaviour {
     {
         //加载文本资源  
         TextAsset textasset = Resources.Load("fanpai-daoju", typeof(TextAsset)) as TextAsset;
-        string[] dd = textasset.text.Split('\r');
+        string[] lines = textasset.text.Split('\r');
         //初始化数组  
-        Array = new string[dd.Length][];
-        for (int i = 0; i < dd.Length; i++)
+        Array = new string[lines.Length][];
+        for (int i = 0; i < lines.Length; i++)
         {
-            Array[i] = dd[i].Split(',');
+            Array[i] = lines[i].Split(',');
         }
     }
     /// <summary>
