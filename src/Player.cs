@@ -366,14 +366,14 @@ public class Player:MonoBehaviour
 	/// Writes the item into the first empty slot of its kind, in both the live array and the saved
 	/// record, and saves. When all 5 slots are taken it only logs and the item is dropped.
 	/// </summary>
-	void ItemAdd(int id,int level,bool islock ,string type){
+	void ItemAdd(int id,int level,bool unlock ,string type){
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
 		ItemData newitem;
 		newitem=new ItemData();
 		newitem.id=id;
 		newitem.level=level;
-		newitem.unlock=islock;
+		newitem.unlock=unlock;
 		newitem.type=type;
 		if(type=="chaoren"){
 			int additempoint=getindexinplayeritems(type);
@@ -1184,19 +1184,19 @@ public class Player:MonoBehaviour
 
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
-		ItemData temp=new ItemData();
+		ItemData equipped=new ItemData();
 		ItemData tempSetindex=new ItemData();
 		
 		List<ItemData> templistUnLock=new List<ItemData>();
-		List<ItemData> templockUnlock=new List<ItemData>();
+		List<ItemData> templistLock=new List<ItemData>();
 		for(int i=0;i<Playeritems_chaoren.Length;i++){
 			if(Playeritems_chaoren[i].id==this.chaorenid){
-				temp=Playeritems_chaoren[i];
+				equipped=Playeritems_chaoren[i];
 			}
 			else if(Playeritems_chaoren[i].unlock==true){
 				templistUnLock.Add(Playeritems_chaoren[i]);
 			}else{
-				templockUnlock.Add(Playeritems_chaoren[i]);
+				templistLock.Add(Playeritems_chaoren[i]);
 			}
 		}
 		tempSetindex=new ItemData();
@@ -1204,24 +1204,22 @@ public class Player:MonoBehaviour
 		//对unlock列表排序
 		for(int i=0;i<templistUnLock.Count;i++){
 			int set=i; 
-			int indexof=i;
 			for(; set<templistUnLock.Count;set++){
-			    if(templistUnLock[set].id>templistUnLock[indexof].id){
+			    if(templistUnLock[set].id>templistUnLock[i].id){
 					tempSetindex=templistUnLock[set];
-					templistUnLock[set]=templistUnLock[indexof];
-					templistUnLock[indexof]=tempSetindex;
+					templistUnLock[set]=templistUnLock[i];
+					templistUnLock[i]=tempSetindex;
 				}
 			}
 		}
 		//对lock列表排序
-		for(int i=0;i<templockUnlock.Count;i++){
+		for(int i=0;i<templistLock.Count;i++){
 			int set=i; 
-			int indexof=i;
-			for(; set<templockUnlock.Count;set++){
-				if(templockUnlock[set].id>templockUnlock[indexof].id){
-					tempSetindex=templockUnlock[set];
-					templockUnlock[set]=templockUnlock[indexof];
-					templockUnlock[indexof]=tempSetindex;
+			for(; set<templistLock.Count;set++){
+				if(templistLock[set].id>templistLock[i].id){
+					tempSetindex=templistLock[set];
+					templistLock[set]=templistLock[i];
+					templistLock[i]=tempSetindex;
 				}
 			}
 		}
@@ -1240,16 +1238,16 @@ public class Player:MonoBehaviour
 			Playeritems_chaoren[i]=tempItemData;
 			gamedatamange.gameData.Playeritems_chaoren[i]=tempItemData;
 		}
-		Playeritems_chaoren[0]=temp;
+		Playeritems_chaoren[0]=equipped;
 		int point=1;
 		for(int i=0;i<templistUnLock.Count;i++)
 		{
 			Playeritems_chaoren[point]=templistUnLock[i];
 			point++;
 		}
-		for(int i=0;i<templockUnlock.Count;i++)
+		for(int i=0;i<templistLock.Count;i++)
 		{
-			Playeritems_chaoren[point]=templockUnlock[i];
+			Playeritems_chaoren[point]=templistLock[i];
 			point++;
 		}
 		for(int i=0;i<Playeritems_chaoren.Length;i++)
@@ -1266,19 +1264,19 @@ public class Player:MonoBehaviour
 
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
-		ItemData temp=new ItemData();
+		ItemData equipped=new ItemData();
 		ItemData tempSetindex=new ItemData();
 		
 		List<ItemData> templistUnLock=new List<ItemData>();
-		List<ItemData> templockUnlock=new List<ItemData>();
+		List<ItemData> templistLock=new List<ItemData>();
 		for(int i=0;i<Playeritems_weapon.Length;i++){
 			if(Playeritems_weapon[i].id==this.weaponid){
-				temp=Playeritems_weapon[i];
+				equipped=Playeritems_weapon[i];
 			}
 			else if(Playeritems_weapon[i].unlock==true){
 				templistUnLock.Add(Playeritems_weapon[i]);
 			}else{
-				templockUnlock.Add(Playeritems_weapon[i]);
+				templistLock.Add(Playeritems_weapon[i]);
 			}
 		}
 		tempSetindex=new ItemData();
@@ -1286,24 +1284,22 @@ public class Player:MonoBehaviour
 		//对unlock列表排序
 		for(int i=0;i<templistUnLock.Count;i++){
 			int set=i; 
-			int indexof=i;
 			for(; set<templistUnLock.Count;set++){
-			    if(templistUnLock[set].id>templistUnLock[indexof].id){
+			    if(templistUnLock[set].id>templistUnLock[i].id){
 					tempSetindex=templistUnLock[set];
-					templistUnLock[set]=templistUnLock[indexof];
-					templistUnLock[indexof]=tempSetindex;
+					templistUnLock[set]=templistUnLock[i];
+					templistUnLock[i]=tempSetindex;
 				}
 			}
 		}
 		//对lock列表排序
-		for(int i=0;i<templockUnlock.Count;i++){
+		for(int i=0;i<templistLock.Count;i++){
 			int set=i; 
-			int indexof=i;
-			for(; set<templockUnlock.Count;set++){
-				if(templockUnlock[set].id>templockUnlock[indexof].id){
-					tempSetindex=templockUnlock[set];
-					templockUnlock[set]=templockUnlock[indexof];
-					templockUnlock[indexof]=tempSetindex;
+			for(; set<templistLock.Count;set++){
+				if(templistLock[set].id>templistLock[i].id){
+					tempSetindex=templistLock[set];
+					templistLock[set]=templistLock[i];
+					templistLock[i]=tempSetindex;
 				}
 			}
 		}
@@ -1320,16 +1316,16 @@ public class Player:MonoBehaviour
 			Playeritems_weapon[i]=tempItemData;
 			gamedatamange.gameData.Playeritems_weapon[i]=tempItemData;
 		}
-		Playeritems_weapon[0]=temp;
+		Playeritems_weapon[0]=equipped;
 		int point=1;
 		for(int i=0;i<templistUnLock.Count;i++)
 		{
 			Playeritems_weapon[point]=templistUnLock[i];
 			point++;
 		}
-		for(int i=0;i<templockUnlock.Count;i++)
+		for(int i=0;i<templistLock.Count;i++)
 		{
-			Playeritems_weapon[point]=templockUnlock[i];
+			Playeritems_weapon[point]=templistLock[i];
 			point++;
 		}
 		for(int i=0;i<Playeritems_weapon.Length;i++)
@@ -1346,19 +1342,19 @@ public class Player:MonoBehaviour
 		
 		GameDataMange gamedatamange=transform.gameObject.GetComponent<GameDataMange>();
 		gamedatamange.Load();
-		ItemData temp=new ItemData();
+		ItemData equipped=new ItemData();
 		ItemData tempSetindex=new ItemData();
 		
 		List<ItemData> templistUnLock=new List<ItemData>();
-		List<ItemData> templockUnlock=new List<ItemData>();
+		List<ItemData> templistLock=new List<ItemData>();
 		for(int i=0;i<Playeritems_car.Length;i++){
 			if(Playeritems_car[i].id==this.carid){
-				temp=Playeritems_car[i];
+				equipped=Playeritems_car[i];
 			}
 			else if(Playeritems_car[i].unlock==true){
 				templistUnLock.Add(Playeritems_car[i]);
 			}else{
-				templockUnlock.Add(Playeritems_car[i]);
+				templistLock.Add(Playeritems_car[i]);
 			}
 		}
 		tempSetindex=new ItemData();
@@ -1366,24 +1362,22 @@ public class Player:MonoBehaviour
 		//对unlock列表排序
 		for(int i=0;i<templistUnLock.Count;i++){
 			int set=i; 
-			int indexof=i;
 			for(; set<templistUnLock.Count;set++){
-			    if(templistUnLock[set].id>templistUnLock[indexof].id){
+			    if(templistUnLock[set].id>templistUnLock[i].id){
 					tempSetindex=templistUnLock[set];
-					templistUnLock[set]=templistUnLock[indexof];
-					templistUnLock[indexof]=tempSetindex;
+					templistUnLock[set]=templistUnLock[i];
+					templistUnLock[i]=tempSetindex;
 				}
 			}
 		}
 		//对lock列表排序
-		for(int i=0;i<templockUnlock.Count;i++){
+		for(int i=0;i<templistLock.Count;i++){
 			int set=i; 
-			int indexof=i;
-			for(; set<templockUnlock.Count;set++){
-				if(templockUnlock[set].id>templockUnlock[indexof].id){
-					tempSetindex=templockUnlock[set];
-					templockUnlock[set]=templockUnlock[indexof];
-					templockUnlock[indexof]=tempSetindex;
+			for(; set<templistLock.Count;set++){
+				if(templistLock[set].id>templistLock[i].id){
+					tempSetindex=templistLock[set];
+					templistLock[set]=templistLock[i];
+					templistLock[i]=tempSetindex;
 				}
 			}
 		}
@@ -1400,16 +1394,16 @@ public class Player:MonoBehaviour
 			Playeritems_car[i]=tempItemData;
 			gamedatamange.gameData.Playeritems_car[i]=tempItemData;
 		}
-		Playeritems_car[0]=temp;
+		Playeritems_car[0]=equipped;
 		int point=1;
 		for(int i=0;i<templistUnLock.Count;i++)
 		{
 			Playeritems_car[point]=templistUnLock[i];
 			point++;
 		}
-		for(int i=0;i<templockUnlock.Count;i++)
+		for(int i=0;i<templistLock.Count;i++)
 		{
-			Playeritems_car[point]=templockUnlock[i];
+			Playeritems_car[point]=templistLock[i];
 			point++;
 		}
 		for(int i=0;i<Playeritems_car.Length;i++)
@@ -1475,18 +1469,18 @@ public class Player:MonoBehaviour
 		}
 
 		int arraylenth=Greenhandtasks.Length;
-		int finishroad=-1;
+		int taskid=-1;
 		int insertIndex=0;
 		// Reordering pass: claimed tasks move to the end and the loop bound shrinks so they are
 		// not visited again. Tasks that are done but not yet claimed move to the front, in order
 		// of discovery, with i-- rechecking the item shifted into place.
 		for(int i=0;i<arraylenth;i++){
-			finishroad=Greenhandtasks[i];
-			if(finishtasksContain(finishroad)){
+			taskid=Greenhandtasks[i];
+			if(finishtasksContain(taskid)){
 				Arrayinsert("Greenhand",i,Greenhandtasks.Length-1) ;
 				i--;
 				arraylenth--;
-			}else if(TaskFinishJuge(finishroad,"Greenhand")){
+			}else if(TaskFinishJuge(taskid,"Greenhand")){
 				Arrayinsert("Greenhand",i ,insertIndex) ;
 				insertIndex++;
 			}
@@ -1495,12 +1489,12 @@ public class Player:MonoBehaviour
 		insertIndex=0;
 		arraylenth=DayTasks.Length;
 		for(int i=0;i<arraylenth;i++){
-			finishroad=DayTasks[i];
-			if(finishtasksContain(finishroad)){
+			taskid=DayTasks[i];
+			if(finishtasksContain(taskid)){
 				Arrayinsert("Day",i,DayTasks.Length-1) ;
 				i--;
 				arraylenth--;
-			}else if(TaskFinishJuge(finishroad,"Day")){
+			}else if(TaskFinishJuge(taskid,"Day")){
 				Arrayinsert("Day",i ,insertIndex) ;
 				insertIndex++;
 			}
@@ -1508,12 +1502,12 @@ public class Player:MonoBehaviour
 		insertIndex=0;
 		arraylenth=AchievementTasks.Length;
 		for(int i=0;i<arraylenth;i++){
-			finishroad=AchievementTasks[i];
-			if(finishtasksContain(finishroad)){
+			taskid=AchievementTasks[i];
+			if(finishtasksContain(taskid)){
 				Arrayinsert("Achievement",i,Greenhandtasks.Length-1) ;
 				i--;
 				arraylenth--;
-			}else if(TaskFinishJuge(finishroad,"Achievement")){
+			}else if(TaskFinishJuge(taskid,"Achievement")){
 				Arrayinsert("Achievement",i ,insertIndex) ;
 				insertIndex++;
 			}
@@ -1543,48 +1537,48 @@ public class Player:MonoBehaviour
 		if(type=="Greenhand"){
 			if(targetpoint>=Greenhandtasks.Length||curpoint==targetpoint){return;}
 
-			int finishroad=Greenhandtasks[curpoint];
+			int taskid=Greenhandtasks[curpoint];
 			if(curpoint>targetpoint){
 				for(int i=curpoint ;i>targetpoint;i--){
 					Greenhandtasks[i]=Greenhandtasks[i-1];
 				}
-				Greenhandtasks[targetpoint]=finishroad;
+				Greenhandtasks[targetpoint]=taskid;
 			}else{
 				for(int i=curpoint ;i<targetpoint;i++){
 					Greenhandtasks[i]=Greenhandtasks[i+1];
 				}
-				Greenhandtasks[targetpoint]=finishroad;
+				Greenhandtasks[targetpoint]=taskid;
 			}
 		}else if(type=="Day"){
 			if(targetpoint>=DayTasks.Length||curpoint==targetpoint){return;}
 			
-			int finishroad=DayTasks[curpoint];
+			int taskid=DayTasks[curpoint];
 			if(curpoint>targetpoint){
 				for(int i=curpoint ;i>targetpoint;i--){
 					DayTasks[i]=DayTasks[i-1];
 				}
-				DayTasks[targetpoint]=finishroad;
+				DayTasks[targetpoint]=taskid;
 			}else{
 				for(int i=curpoint ;i<targetpoint;i++){
 					DayTasks[i]=DayTasks[i+1];
 				}
-				DayTasks[targetpoint]=finishroad;
+				DayTasks[targetpoint]=taskid;
 			}
 			
 		}else if(type=="Achievement"){
 			if(targetpoint>=AchievementTasks.Length||curpoint==targetpoint){return;}
 			
-			int finishroad=AchievementTasks[curpoint];
+			int taskid=AchievementTasks[curpoint];
 			if(curpoint>targetpoint){
 				for(int i=curpoint ;i>targetpoint;i--){
 					AchievementTasks[i]=AchievementTasks[i-1];
 				}
-				AchievementTasks[targetpoint]=finishroad;
+				AchievementTasks[targetpoint]=taskid;
 			}else{
 				for(int i=curpoint ;i<targetpoint;i++){
 					AchievementTasks[i]=AchievementTasks[i+1];
 				}
-				AchievementTasks[targetpoint]=finishroad;
+				AchievementTasks[targetpoint]=taskid;
 			}
 		}
 	}
@@ -1646,15 +1640,15 @@ public class Player:MonoBehaviour
 		}
 		
 		int arraylenth=Greenhandtasks.Length;
-		int finishroad=-1;
+		int taskid=-1;
 		int insertIndex=0;
 		for(int i=0;i<arraylenth;i++){
-			finishroad=Greenhandtasks[i];
-			if(finishtasksContain(finishroad)){
+			taskid=Greenhandtasks[i];
+			if(finishtasksContain(taskid)){
 				Arrayinsert("Greenhand",i,Greenhandtasks.Length-1) ;
 				i--;
 				arraylenth--;
-			}else if(TaskFinishJuge(finishroad,"Greenhand")){
+			}else if(TaskFinishJuge(taskid,"Greenhand")){
 				Arrayinsert("Greenhand",i ,insertIndex) ;
 				insertIndex++;
 			}
@@ -1663,12 +1657,12 @@ public class Player:MonoBehaviour
 		insertIndex=0;
 		arraylenth=DayTasks.Length;
 		for(int i=0;i<arraylenth;i++){
-			finishroad=DayTasks[i];
-			if(finishtasksContain(finishroad)){
+			taskid=DayTasks[i];
+			if(finishtasksContain(taskid)){
 				Arrayinsert("Day",i,DayTasks.Length-1) ;
 				i--;
 				arraylenth--;
-			}else if(TaskFinishJuge(finishroad,"Day")){
+			}else if(TaskFinishJuge(taskid,"Day")){
 				Arrayinsert("Day",i ,insertIndex) ;
 				insertIndex++;
 			}
@@ -1676,12 +1670,12 @@ public class Player:MonoBehaviour
 		insertIndex=0;
 		arraylenth=AchievementTasks.Length;
 		for(int i=0;i<arraylenth;i++){
-			finishroad=AchievementTasks[i];
-			if(finishtasksContain(finishroad)){
+			taskid=AchievementTasks[i];
+			if(finishtasksContain(taskid)){
 				Arrayinsert("Achievement",i,Greenhandtasks.Length-1) ;
 				i--;
 				arraylenth--;
-			}else if(TaskFinishJuge(finishroad,"Achievement")){
+			}else if(TaskFinishJuge(taskid,"Achievement")){
 				Arrayinsert("Achievement",i ,insertIndex) ;
 				insertIndex++;
 			}
@@ -1899,8 +1893,7 @@ public class Player:MonoBehaviour
 	/// </summary>
 	public int scoreGet(int hurtout,int traveldistance)
 	{
-		int num=hurtout*10+traveldistance*60;
-		return num;
+		return hurtout*10+traveldistance*60;
 	}
 
 
