@@ -674,8 +674,8 @@ public class CarControl : MonoBehaviour
                                 // zero, and the remainder keeps its sign. For example, X = 5.0
                                 // gives i = 1 with remainder 1.8, which is at least 1.6, so i
                                 // becomes 2. X = -5.0 gives -2.
-                                int i = (int)(transform.position.x / 3.2f);
-                                float wei = transform.position.x % 3.2f;
+                                int i = (int)(transform.position.x / Trackwigth);
+                                float wei = transform.position.x % Trackwigth;
                                 if (Mathf.Abs(wei) >= 1.6f)
                                 {
                                     if (wei > 0)

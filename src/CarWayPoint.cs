@@ -32,7 +32,7 @@ public class CarWayPoint : MonoBehaviour {
         float distance;
         // Only paths whose first node lies within 10000 units in x/z can be picked.
         float temp = 10000;
-        int templedid=-1;
+        int pathindex=-1;
         // With no args, picks the path whose first node is nearest in x/z. Otherwise args[0] must
         // be a boxed int path index.
         if (args.Length <= 0)
@@ -44,23 +44,23 @@ public class CarWayPoint : MonoBehaviour {
                 if (distance < temp)
                 {
                     temp = distance;
-                    templedid = i;
+                    pathindex = i;
                 }
             }
         }
         else
         {
-            templedid = (int)args[0];
+            pathindex = (int)args[0];
         }
-        if (paths.Count <= 0 || templedid < 0)
+        if (paths.Count <= 0 || pathindex < 0)
         {
             return null;
         }
         List<Vector3> points = new List<Vector3>();
-        for (int i = 0; i < pathnodes[templedid.ToString()].Count; i++)
+        for (int i = 0; i < pathnodes[pathindex.ToString()].Count; i++)
         {
             // Node heights are replaced by p.y, so the route stays at the caller's height.
-            points.Add(new Vector3(pathnodes[templedid.ToString()][i].position.x, p.y, pathnodes[templedid.ToString()][i].position.z));
+            points.Add(new Vector3(pathnodes[pathindex.ToString()][i].position.x, p.y, pathnodes[pathindex.ToString()][i].position.z));
         }
         return points.ToArray();
     }

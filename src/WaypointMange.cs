@@ -12,14 +12,14 @@ public class WaypointMange : MonoBehaviour
     {
         for (int i = 0; i < pathparents.Length; i++)
         {
-            Dictionary<string, Transform> pathpath = new Dictionary<string, Transform>();
+            Dictionary<string, Transform> path = new Dictionary<string, Transform>();
             foreach (Transform item in pathparents[i])
             {
                 // Child names must be unique within a path; a duplicate makes Dictionary.Add
                 // throw.
-                pathpath.Add(item.name, item);
+                path.Add(item.name, item);
             }
-            paths.Add(pathpath);
+            paths.Add(path);
         }
     }
     public Vector3 GetNextPoint(int curparentindex, string Nextname)
