@@ -29,11 +29,11 @@ public class BossLife : MonoBehaviour {
     {
         // A boss already dead this frame (its destroy comes at the frame's end) takes no more hits.
         if (curhp <= 0) return;
-        int temptest = curhp - dmage;
+        int temphp = curhp - dmage;
         temp = dmage;
         // Only damage actually absorbed is reported. E.g. with 30 HP left, a 50 hit reports 30
         // while curhp still drops to -20.
-        if (temptest < 0)
+        if (temphp < 0)
         {
             temp =curhp;
         }

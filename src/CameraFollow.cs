@@ -69,8 +69,7 @@ public class CameraFollow : MonoBehaviour
         else if(issecond)
         {
             // This phase lasts one frame: move to the enemy position, then hand off with step 4.
-            Vector3 pos = CenterFPU.Getinstance.GetCenterEnemyPostion();
-            transform.position = pos;
+            transform.position = CenterFPU.Getinstance.GetCenterEnemyPostion();
             issecond = false;
             CenterFPU.Getinstance.Cameraswitch(4);
         }
