@@ -77,7 +77,7 @@ public class ObstacleCreate : MonoBehaviour
         {
             num = Maxnum;
         }
-        int linshiint = -1;
+        int pointindex = -1;
         if (_space > 0)
         {
             lanspace = _space;
@@ -93,11 +93,11 @@ public class ObstacleCreate : MonoBehaviour
         {
             for (int j = 0; j < num; j++)
             {
-                linshiint = Getrandompoint();
+                pointindex = Getrandompoint();
                 // These are coins, not obstacles, so the slots stay hidden. That keeps every slot
                 // free for Createjinbi.
                 GameObject g = Instantiate(CenterFPU.Getinstance.jinbi);
-                g.transform.position = new Vector3(obstacles[i][linshiint].transform.position.x, g.transform.position.y, obstacles[i][linshiint].transform.position.z);
+                g.transform.position = new Vector3(obstacles[i][pointindex].transform.position.x, g.transform.position.y, obstacles[i][pointindex].transform.position.z);
                 g.SetActive(true);
                 g.GetComponent<DropItem>().init("gold", 1);
             }
@@ -175,10 +175,10 @@ public class ObstacleCreate : MonoBehaviour
                 points.Add(i);
             }
         }
-        int ints = Random.Range(0, points.Count);
-        int tempint = (int)points[ints];
-        points.RemoveAt(ints);
-        return tempint;
+        int index = Random.Range(0, points.Count);
+        int point = (int)points[index];
+        points.RemoveAt(index);
+        return point;
     }
 
 

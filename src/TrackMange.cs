@@ -139,7 +139,7 @@ public class TrackMange : MonoBehaviour
 
             int id1 = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].monster1;
             int id2 = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].monster2;
-            int id3 = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].boss;
+            int bossid = Player.GetInstance().storymodeldatas[Player.GetInstance().curtrackid].boss;
             // Keeps only the prefabs whose names are the track's two monster ids; walks backwards
             // so RemoveAt does not skip entries.
             for (int i = monster.Count - 1; i >= 0; i--)
@@ -157,7 +157,7 @@ public class TrackMange : MonoBehaviour
             {
                 if (boss[i] == null)
                     boss.RemoveAt(i);
-                else if (boss[i].name != id3.ToString())
+                else if (boss[i].name != bossid.ToString())
                 {
                     Destroy(boss[i]);
                     boss.RemoveAt(i);
@@ -298,12 +298,12 @@ public class TrackMange : MonoBehaviour
             if (monsterCanCreate(clone, "monster"))
             {
                 int index = Random.Range(0, monstercareatepoint.Count);
-                int x = (int)monstercareatepoint[index];
+                int slot = (int)monstercareatepoint[index];
 				
-                enemypoint_X.Add(x);
+                enemypoint_X.Add(slot);
 				
                 monstercareatepoint.RemoveAt(index);
-                MonsterCreateStyle(clone, "monster", MonsterCareatePoint_X[x]);
+                MonsterCreateStyle(clone, "monster", MonsterCareatePoint_X[slot]);
                 clone.GetComponent<MonsterLife>().Init(CurMonsterHpAdd);
                 clone.GetComponent<MonsterAI>().init(CurAtkPer);
                 enemys.Add(clone);

@@ -694,13 +694,13 @@ public class Winui : MonoBehaviour {
             NGUITools.SetActive(cards[i].transform.Find("Free").gameObject, false);
             // clickcount has already been raised for the flip just done, so this is the price of
             // the next flip.
-            int a = clickcount * 10;
+            int price = clickcount * 10;
             // Keep in step with ZuanShiJuge: a price of 30 is shown as 40.
-            if (a == 30)
+            if (price == 30)
             {
-                a = 40;
+                price = 40;
             }
-                cards[i].transform.Find("show/Label").GetComponent<UILabel>().text = a.ToString();
+                cards[i].transform.Find("show/Label").GetComponent<UILabel>().text = price.ToString();
         }
     }
 }
