@@ -310,7 +310,7 @@ public class FightSceneMainUI : MonoBehaviour {
             // Switching the countdown fill to scaled time lets it halt while the shop panel pauses
             // the game.
             ResurgenceUI.transform.Find("GameObject/CD").GetComponent<TweenFillAmount>().ignoreTimeScale = false;
-            LiBaoCenter.Getinstance.ShowShoppanel(1, ResurgenceUI.transform.Find("GameObject/CD").GetComponent<TweenFillAmount>());
+            LiBaoCenter.Getinstance.ShowShoppanel(shopTabType.diamond, ResurgenceUI.transform.Find("GameObject/CD").GetComponent<TweenFillAmount>());
         }
     }
 

@@ -419,7 +419,7 @@ public class Winui : MonoBehaviour {
             return true;
         }
         else {//钻石不足则跳转到商店
-            LiBaoCenter.Getinstance.ShowShoppanel(1);
+            LiBaoCenter.Getinstance.ShowShoppanel(shopTabType.diamond);
             return false;
         }
     }
