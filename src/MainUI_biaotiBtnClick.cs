@@ -142,11 +142,11 @@ public class MainUI_biaotiBtnClick : MonoBehaviour {
 	
 	public void ZuanshiBuy(){
 		// Shop page 1 is gems, page 2 is coins.
-		LiBaoCenter.Getinstance.ShowShoppanel(1);
+		LiBaoCenter.Getinstance.ShowShoppanel(shopTabType.diamond);
 		Player.GetInstance().AudioPlay("dianjianniu");
 	}
 	public void GoldBuy(){
-		LiBaoCenter.Getinstance.ShowShoppanel(2);
+		LiBaoCenter.Getinstance.ShowShoppanel(shopTabType.gold);
 		Player.GetInstance().AudioPlay("dianjianniu");
 	}
 	

@@ -13,7 +13,7 @@ public class ShopPanel : MonoBehaviour {
     public UIButton xianshibuy;
     public UIButton canbaoge;
 
-    private UIButton cursprite;
+    private UIButton curtabbtn;
     private Player player;
 
 	/// <summary>
@@ -69,10 +69,10 @@ public class ShopPanel : MonoBehaviour {
         // Unknown type values leave the gems page visible with no tab highlighted.
         switch(type)
         {
-            case 1:
+            case shopTabType.diamond:
 			ZuanShiClick ();
 				break;
-            case 2:
+            case shopTabType.gold:
 			CanbaogeClick ();
 				break;
 				case 3:
@@ -103,10 +103,10 @@ public class ShopPanel : MonoBehaviour {
 		NGUITools.SetActive (item1, true);
         switch(type)
         {
-            case 1:
+            case shopTabType.diamond:
 			ZuanShiClick ();
 				break;
-            case 2:
+            case shopTabType.gold:
 			CanbaogeClick ();
 				break;
             case 3:
@@ -120,12 +120,12 @@ public class ShopPanel : MonoBehaviour {
     {
         // Tab button sprite names end in "1" for normal and "2" for selected; the last character
         // is swapped.
-        if(cursprite!= null)
+        if(curtabbtn!= null)
         {
-            cursprite.normalSprite = cursprite.normalSprite.Remove(cursprite.normalSprite.Length - 1 , 1) + "1";
+            curtabbtn.normalSprite = curtabbtn.normalSprite.Remove(curtabbtn.normalSprite.Length - 1 , 1) + "1";
         }
-        cursprite = zuanshi;
-        cursprite.normalSprite = cursprite.normalSprite.Remove(cursprite.normalSprite.Length - 1, 1) + "2";
+        curtabbtn = zuanshi;
+        curtabbtn.normalSprite = curtabbtn.normalSprite.Remove(curtabbtn.normalSprite.Length - 1, 1) + "2";
 
         ItemHide();
         NGUITools.SetActive(item1 , true);
@@ -135,12 +135,12 @@ public class ShopPanel : MonoBehaviour {
 
     public void CanbaogeClick()
     {
-        if (cursprite != null)
+        if (curtabbtn != null)
         {
-            cursprite.normalSprite = cursprite.normalSprite.Remove(cursprite.normalSprite.Length - 1, 1) + "1";
+            curtabbtn.normalSprite = curtabbtn.normalSprite.Remove(curtabbtn.normalSprite.Length - 1, 1) + "1";
         }
-        cursprite = canbaoge;
-        cursprite.normalSprite = cursprite.normalSprite.Remove(cursprite.normalSprite.Length - 1, 1) + "2";
+        curtabbtn = canbaoge;
+        curtabbtn.normalSprite = curtabbtn.normalSprite.Remove(curtabbtn.normalSprite.Length - 1, 1) + "2";
 
         ItemHide();
         NGUITools.SetActive(item2, true);
@@ -149,12 +149,12 @@ public class ShopPanel : MonoBehaviour {
  
     public void xianshiBuyClick()
     {
-        if (cursprite != null)
+        if (curtabbtn != null)
         {
-            cursprite.normalSprite = cursprite.normalSprite.Remove(cursprite.normalSprite.Length - 1, 1) + "1";
+            curtabbtn.normalSprite = curtabbtn.normalSprite.Remove(curtabbtn.normalSprite.Length - 1, 1) + "1";
         }
-        cursprite = xianshibuy;
-        cursprite.normalSprite = cursprite.normalSprite.Remove(cursprite.normalSprite.Length - 1, 1) + "2";
+        curtabbtn = xianshibuy;
+        curtabbtn.normalSprite = curtabbtn.normalSprite.Remove(curtabbtn.normalSprite.Length - 1, 1) + "2";
 
         ItemHide();
         NGUITools.SetActive(item3, true);

@@ -34,7 +34,7 @@ public class UseItemBuy : MonoBehaviour {
         bool paid = center.biaotipanel != null ? center.biaotipanel.zuanshiupdate(prices[type - 1], false) : player.Usezuanshi(prices[type - 1]);
         if (!paid)
         {
-            center.ShowShoppanel(1);
+            center.ShowShoppanel(shopTabType.diamond);
             return;
         }
         if (center.mainui != null)
