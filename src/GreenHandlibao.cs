@@ -14,8 +14,8 @@ public class GreenHandlibao : MonoBehaviour {
     public int SecondPlayFrame=17;
     public float replacetime;
     private float timetemp;
-    private int temp1;
-    private int temp2;
+    private int frame1;
+    private int frame2;
     private bool scenodstart;
     private bool fristStart;
 	// Use this for initialization
@@ -31,22 +31,22 @@ public class GreenHandlibao : MonoBehaviour {
             timetemp -= Time.deltaTime;
             if (timetemp <= 0)
             {
-                textture1.mainTexture = libao1[temp1];
-                temp1++;
+                textture1.mainTexture = libao1[frame1];
+                frame1++;
                 // The second sequence starts once SecondPlayFrame frames of the first have shown.
                 // With 17 frames at 0.1 s, that is about 1.7 s in. libao1 needs at least that many
                 // frames, or the second sequence and the button never appear.
                 if (scenodstart)
                 {
-                    textture2.mainTexture = libao2[temp2];
-                    temp2++;
+                    textture2.mainTexture = libao2[frame2];
+                    frame2++;
                 }
-                else if (temp1 >= SecondPlayFrame)
+                else if (frame1 >= SecondPlayFrame)
                 {
                     NGUITools.SetActive(textture2.gameObject, true);
                     scenodstart = true;
                 }
-                if (temp1 >= libao1.Length)
+                if (frame1 >= libao1.Length)
                 {
                     fristStart = false;
                 }
@@ -58,9 +58,9 @@ public class GreenHandlibao : MonoBehaviour {
             timetemp -= Time.deltaTime;
             if (timetemp < 0)
             {
-                textture2.mainTexture = libao2[temp2];
-                temp2++;
-                if (temp2 >= libao2.Length)
+                textture2.mainTexture = libao2[frame2];
+                frame2++;
+                if (frame2 >= libao2.Length)
                 {
                     scenodstart = false;
                     Show();
