@@ -55,16 +55,15 @@ public class MainUI_CanKu : MonoBehaviour {
     }
 
     /// <summary>
-    /// Fills the slots from Playeritems_chaoren in array order. Slot i always matches array index
-    /// p, so items needs at least as many entries as the array or the indexing throws.
+    /// Fills the slots from Playeritems_chaoren in array order, slot p from array index p, so items
+    /// needs at least as many entries as the array or the indexing throws.
     /// </summary>
     public void sortBychaoren()
     {
         {
             curequip = items[0];
             cursorttype = "chaoren";
-            int i = 0;
-            bool flagitemindex = false;
+            bool firstslotdone = false;
             // Equip markers are cleared on every slot first, so slots past the end of a shorter
             // list do not keep a stale marker.
             EquipIcoHide();
@@ -77,42 +76,41 @@ public class MainUI_CanKu : MonoBehaviour {
             }
             for (int p = 0; p < player.Playeritems_chaoren.Length; p++)
             {
-                items[i].transform.Find("itemname").GetComponent<UISprite>().spriteName = player.chaorendatas[player.Playeritems_chaoren[p].id].iconame;
-                NGUITools.SetActive(items[i].transform.Find("HP").gameObject, false);
-                NGUITools.SetActive(items[i].transform.Find("Skillico").gameObject,true);
-                items[i].transform.Find("Skillico/Sprite").GetComponent<UISprite>().spriteName = player.chaorendatas[player.Playeritems_chaoren[p].id].skilliconame;
+                items[p].transform.Find("itemname").GetComponent<UISprite>().spriteName = player.chaorendatas[player.Playeritems_chaoren[p].id].iconame;
+                NGUITools.SetActive(items[p].transform.Find("HP").gameObject, false);
+                NGUITools.SetActive(items[p].transform.Find("Skillico").gameObject,true);
+                items[p].transform.Find("Skillico/Sprite").GetComponent<UISprite>().spriteName = player.chaorendatas[player.Playeritems_chaoren[p].id].skilliconame;
                 if (player.Playeritems_chaoren[p].unlock)
                 {
-                    NGUITools.SetActive(items[i].transform.Find("lockico").gameObject, false);
-                    LvShow(items[i].transform.Find("LV"), player.Playeritems_chaoren[p].level);
+                    NGUITools.SetActive(items[p].transform.Find("lockico").gameObject, false);
+                    LvShow(items[p].transform.Find("LV"), player.Playeritems_chaoren[p].level);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("lockico").gameObject, true);
-                    items[i].transform.Find("LV").gameObject.SetActive(false);
+                    NGUITools.SetActive(items[p].transform.Find("lockico").gameObject, true);
+                    items[p].transform.Find("LV").gameObject.SetActive(false);
                 }
                 // An id of 0 or below counts as nothing equipped, so no slot gets the marker.
                 if (player.chaorenid > 0 && player.chaorenid == player.Playeritems_chaoren[p].id)
                 {
-                    NGUITools.SetActive(items[i].transform.Find("equipico").gameObject, true);
+                    NGUITools.SetActive(items[p].transform.Find("equipico").gameObject, true);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("equipico").gameObject, false);
+                    NGUITools.SetActive(items[p].transform.Find("equipico").gameObject, false);
                 }
                 // Only the first slot gets the highlight mask, and only it drives the info buttons
                 // through infoinit(0).
-                if (!flagitemindex)
+                if (!firstslotdone)
                 {
                     infoinit(p);
-                    flagitemindex = true;
-                    NGUITools.SetActive(items[i].transform.Find("mask").gameObject, true);
+                    firstslotdone = true;
+                    NGUITools.SetActive(items[p].transform.Find("mask").gameObject, true);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("mask").gameObject, false);
+                    NGUITools.SetActive(items[p].transform.Find("mask").gameObject, false);
                 }
-                i++;
             }
             wrap.PanelPostionRest();
         }
@@ -124,8 +122,7 @@ public class MainUI_CanKu : MonoBehaviour {
         {
             curequip = items[0];
             cursorttype = "weapon";
-            int i = 0;
-            bool flagitemindex = false;
+            bool firstslotdone = false;
             EquipIcoHide();
             if (weaponupdate)
             {
@@ -136,42 +133,41 @@ public class MainUI_CanKu : MonoBehaviour {
             for (int p = 0; p < player.Playeritems_weapon.Length; p++)
             {
                 // Weapon ids are offset by 20 into weapondatas, so id 21 reads index 1.
-                items[i].transform.Find("itemname").GetComponent<UISprite>().spriteName = player.weapondatas[player.Playeritems_weapon[p].id - 20].iconame;
-                items[i].transform.Find("HP").GetComponent<UISprite>().spriteName = "shanghaizhi";
+                items[p].transform.Find("itemname").GetComponent<UISprite>().spriteName = player.weapondatas[player.Playeritems_weapon[p].id - 20].iconame;
+                items[p].transform.Find("HP").GetComponent<UISprite>().spriteName = "shanghaizhi";
                 // Shown damage is Hurt_Base + level * HurtAdd. For example, base 50, add 5 and
                 // level 3 give 65.
-                items[i].transform.Find("HP/Label").GetComponent<UILabel>().text = (player.weapondatas[player.Playeritems_weapon[p].id - 20].Hurt_Base + player.Playeritems_weapon[p].level * player.weapondatas[player.Playeritems_weapon[p].id - 20].HurtAdd).ToString();
-                NGUITools.SetActive(items[i].transform.Find("HP").gameObject, true);
-                NGUITools.SetActive(items[i].transform.Find("Skillico").gameObject,false);
+                items[p].transform.Find("HP/Label").GetComponent<UILabel>().text = (player.weapondatas[player.Playeritems_weapon[p].id - 20].Hurt_Base + player.Playeritems_weapon[p].level * player.weapondatas[player.Playeritems_weapon[p].id - 20].HurtAdd).ToString();
+                NGUITools.SetActive(items[p].transform.Find("HP").gameObject, true);
+                NGUITools.SetActive(items[p].transform.Find("Skillico").gameObject,false);
                 if (player.Playeritems_weapon[p].unlock)
                 {
-                    NGUITools.SetActive(items[i].transform.Find("lockico").gameObject, false);
-                    LvShow(items[i].transform.Find("LV"), player.Playeritems_weapon[p].level);
+                    NGUITools.SetActive(items[p].transform.Find("lockico").gameObject, false);
+                    LvShow(items[p].transform.Find("LV"), player.Playeritems_weapon[p].level);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("lockico").gameObject, true);
-                    items[i].transform.Find("LV").gameObject.SetActive(false);
+                    NGUITools.SetActive(items[p].transform.Find("lockico").gameObject, true);
+                    items[p].transform.Find("LV").gameObject.SetActive(false);
                 }
                 if (player.weaponid > 0 && player.weaponid == player.Playeritems_weapon[p].id)
                 {
-                    NGUITools.SetActive(items[i].transform.Find("equipico").gameObject, true);
+                    NGUITools.SetActive(items[p].transform.Find("equipico").gameObject, true);
                 }
                 else
                 {  
-                    NGUITools.SetActive(items[i].transform.Find("equipico").gameObject, false);
+                    NGUITools.SetActive(items[p].transform.Find("equipico").gameObject, false);
                 }
-                if (!flagitemindex)
+                if (!firstslotdone)
                 {
                     infoinit(p);
-                    flagitemindex = true;
-                    NGUITools.SetActive(items[i].transform.Find("mask").gameObject, true);
+                    firstslotdone = true;
+                    NGUITools.SetActive(items[p].transform.Find("mask").gameObject, true);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("mask").gameObject, false);
+                    NGUITools.SetActive(items[p].transform.Find("mask").gameObject, false);
                 }
-                i++;
             }
             wrap.PanelPostionRest();
         }
@@ -182,8 +178,7 @@ public class MainUI_CanKu : MonoBehaviour {
         {
             curequip = items[0];
             cursorttype = "car";
-            int i = 0;
-            bool flagitemindex = false;
+            bool firstslotdone = false;
             EquipIcoHide(); 
             if (carupdate)
             {
@@ -193,42 +188,41 @@ public class MainUI_CanKu : MonoBehaviour {
             for (int p = 0; p < player.Playeritems_car.Length; p++)
             {
                 // Car ids are offset by 10 into carDatas, so id 11 reads index 1.
-                items[i].transform.Find("itemname").GetComponent<UISprite>().spriteName = player.carDatas[player.Playeritems_car[p].id - 10].iconame;
-                items[i].transform.Find("HP").GetComponent<UISprite>().spriteName = "shengmingzhi";
+                items[p].transform.Find("itemname").GetComponent<UISprite>().spriteName = player.carDatas[player.Playeritems_car[p].id - 10].iconame;
+                items[p].transform.Find("HP").GetComponent<UISprite>().spriteName = "shengmingzhi";
                 // Shown HP is HP_Base + level * HPAdd. For example, base 200, add 20 and level 4
                 // give 280.
-                items[i].transform.Find("HP/Label").GetComponent<UILabel>().text = (player.carDatas[player.Playeritems_car[p].id - 10].HP_Base + player.Playeritems_car[p].level * player.carDatas[player.Playeritems_car[p].id - 10].HPAdd).ToString();
-                NGUITools.SetActive(items[i].transform.Find("HP").gameObject, true);
-                NGUITools.SetActive(items[i].transform.Find("Skillico").gameObject, false);
+                items[p].transform.Find("HP/Label").GetComponent<UILabel>().text = (player.carDatas[player.Playeritems_car[p].id - 10].HP_Base + player.Playeritems_car[p].level * player.carDatas[player.Playeritems_car[p].id - 10].HPAdd).ToString();
+                NGUITools.SetActive(items[p].transform.Find("HP").gameObject, true);
+                NGUITools.SetActive(items[p].transform.Find("Skillico").gameObject, false);
                 if (player.Playeritems_car[p].unlock)
                 {
-                    NGUITools.SetActive(items[i].transform.Find("lockico").gameObject, false);
-                    LvShow(items[i].transform.Find("LV"), player.Playeritems_car[p].level);
+                    NGUITools.SetActive(items[p].transform.Find("lockico").gameObject, false);
+                    LvShow(items[p].transform.Find("LV"), player.Playeritems_car[p].level);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("lockico").gameObject, true);
-                    items[i].transform.Find("LV").gameObject.SetActive(false);
+                    NGUITools.SetActive(items[p].transform.Find("lockico").gameObject, true);
+                    items[p].transform.Find("LV").gameObject.SetActive(false);
                 }
                 if (player.carid > 0&&player.carid == player.Playeritems_car[p].id)
                 {
-                    NGUITools.SetActive(items[i].transform.Find("equipico").gameObject, true);
+                    NGUITools.SetActive(items[p].transform.Find("equipico").gameObject, true);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("equipico").gameObject, false);
+                    NGUITools.SetActive(items[p].transform.Find("equipico").gameObject, false);
                 }
-                if (!flagitemindex)
+                if (!firstslotdone)
                 {
                     infoinit(p);
-                    flagitemindex = true;
-                    NGUITools.SetActive(items[i].transform.Find("mask").gameObject, true);
+                    firstslotdone = true;
+                    NGUITools.SetActive(items[p].transform.Find("mask").gameObject, true);
                 }
                 else
                 {
-                    NGUITools.SetActive(items[i].transform.Find("mask").gameObject, false);
+                    NGUITools.SetActive(items[p].transform.Find("mask").gameObject, false);
                 }
-                i++;
             }
             wrap.PanelPostionRest();
         }
